@@ -96,7 +96,7 @@ namespace StNotepad
                 if (itsOwner != null && itsOwner is StNotepadForm)
                 {
                     StNotepadForm form = (StNotepadForm)itsOwner;
-                    form.itsSettings.initialV.Insert(0, 'n');
+                    form.g.initialV.Insert(0, 'n');
                 }
 				CreateMenuItems();
 

@@ -976,7 +976,7 @@ namespace StNotepad
 			                    Guid iid = new Guid("00020D00-0000-0000-c000-000000000046"); // hard coded IID for IRichEditOle.  can use Marshal.GenerateGuidForType(GetType(IRichEditOle))
 			                    Marshal.QueryInterface(pRet, ref iid, out this.IRichEditOlePtr);
 			                    // Now get the typed object out:
-			                    this.IRichEditOleValue = (IRichEditOle)Marshal.GetTypedObjectForIUnknown(this.IRichEditOlePtr, typeof(IRichEditOle));
+			                    this.IRichEditOleValue = (IRichEditOle)Marshal.GetObjectForIUnknown(this.IRichEditOlePtr);
 			                    if (this.IRichEditOleValue == null)
 							    {
 			                        throw new Exception("Failed to get the object wrapper for the interface.");
