@@ -426,7 +426,7 @@ namespace StNotepad
             IntPtr focus = Win32API.GetFocus();
 			Control focusControl;
 
-			if (itsEditMenu is ContextMenuStrip)
+			if (itsEditMenu is ContextMenuStrip && ((ContextMenuStrip)itsEditMenu).SourceControl != null)
 				focusControl = ((ContextMenuStrip)itsEditMenu).SourceControl;
 			else
                 focusControl = Win32API.GetFrameworkControl(focus);
@@ -529,7 +529,7 @@ namespace StNotepad
             IntPtr focus = Win32API.GetFocus();
 			Control focusControl;
 
-			if (itsEditMenu is ContextMenuStrip)
+			if (itsEditMenu is ContextMenuStrip && ((ContextMenuStrip)itsEditMenu).SourceControl != null)
 				focusControl = ((ContextMenuStrip)itsEditMenu).SourceControl;
 			else
 				focusControl = Win32API.GetFrameworkControl(focus);

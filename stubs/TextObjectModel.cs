@@ -1,8 +1,10 @@
 /*
  * Stand-in for RichEdit's OLE Text Object Model, which Mono's RichTextBox lacks. It works on the
- * RichTextBox itself: Range(start, end).Font.ForeColor recolours that text, Freeze/Unfreeze keep
- * the caret and selection where they were, and Undo/Redo(tomSuspend) .. (tomResume) keep the
- * recolouring out of the undo history.
+ * RichTextBox itself: Range(start, end).Font.ForeColor recolours that text; Freeze/Unfreeze keep
+ * the caret and selection where they were, and as RichEdit does, a ForeColor given to the control
+ * while frozen recolours all of its text (Mono's RichTextBox only makes it the default for new
+ * text). Undo/Redo(tomSuspend) .. (tomResume) ask that the recolouring stay out of the undo
+ * history; Mono records no formatting there, so they have nothing to do.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -17,6 +19,7 @@ namespace StNotepad
         private readonly RichTextBox box;
         private int freezeCount;
         private int frozenStart, frozenLength;
+        private Color frozenForeColor;
 
         public TextObjectModel(RichTextBox box)
         {
@@ -29,6 +32,7 @@ namespace StNotepad
             {
                 frozenStart = box.SelectionStart;
                 frozenLength = box.SelectionLength;
+                frozenForeColor = box.ForeColor;
             }
             return freezeCount;
         }
@@ -36,7 +40,14 @@ namespace StNotepad
         public int Unfreeze()
         {
             if (freezeCount > 0 && --freezeCount == 0)
+            {
+                if (box.ForeColor != frozenForeColor)
+                {
+                    box.SelectAll();
+                    box.SelectionColor = box.ForeColor;
+                }
                 box.Select(frozenStart, frozenLength);
+            }
             return freezeCount;
         }
 

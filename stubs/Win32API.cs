@@ -67,6 +67,9 @@ namespace StNotepad
                 Marshal.WriteIntPtr(lParam, Marshal.GetIUnknownForObject(new TextObjectModel(box)));
                 return 1;
             }
+            // WM_LBUTTONDOWN means the left button is down; Mono reads the button from wParam.
+            if (msg == WM_LBUTTONDOWN)
+                wParam = new IntPtr(wParam.ToInt32() | 1);
             object[] args = { Message.Create(hWnd, (int)msg, wParam, lParam) };
             wndProc.Invoke(control, args);
             return ((Message)args[0]).Result.ToInt32();
@@ -75,10 +78,15 @@ namespace StNotepad
         /// <summary>The handle of the control that has the keyboard focus, or zero.</summary>
         public static IntPtr GetFocus()
         {
-            Control control = Form.ActiveForm;
-            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
-                control = ((ContainerControl)control).ActiveControl;
-            return control != null && control.Focused ? control.Handle : IntPtr.Zero;
+            foreach (Form form in Application.OpenForms)
+            {
+                Control control = form;
+                while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+                    control = ((ContainerControl)control).ActiveControl;
+                if (control.Focused)
+                    return control.Handle;
+            }
+            return IntPtr.Zero;
         }
 
         public static Control GetFrameworkControl(IntPtr handle)
