@@ -54,7 +54,8 @@ namespace StNotepad.Tests
         public void ContextMenuWithoutTheCircularMenuEditsTheTextBox()
         {
             StNotepadForm form = Notepad.Start();
-            Notepad.Get<ToolStripMenuItem>(form, "menuItemCircularMenu").Checked = false;
+            ToolStripMenuItem circular = Notepad.Get<ToolStripMenuItem>(form, "menuItemCircularMenu");
+            circular.Checked = false;
             form.textnotepad.Text = "one two";
             form.textnotepad.Select(4, 3);
             Notepad.Call(form, "textnotepad_MouseUp", form.textnotepad, new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0));
@@ -67,6 +68,7 @@ namespace StNotepad.Tests
             menu.Hide();
             Assert.Equal("one ", form.textnotepad.Text);
             Assert.Equal("two", Clipboard.GetText());
+            circular.Checked = true;
             Notepad.Quit(form);
         }
 
