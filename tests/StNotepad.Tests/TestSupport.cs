@@ -107,12 +107,16 @@ namespace StNotepad.Tests
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 Seen.Add(text != null ? (string)text.GetValue(form) : form.Text);
                 object answer = answers.Count > 0 ? answers.Dequeue() : null;
-                if (answer is Action<Form>)
-                    ((Action<Form>)answer)(form);
-                else if (answer is string && Click(form, (string)answer))
-                    continue;
-                else
-                    form.DialogResult = DialogResult.Cancel;
+                Form box = form;
+                // Answered from the message loop, not inside the tick, so that a window the
+                // answer opens is answered in turn.
+                box.BeginInvoke((MethodInvoker)delegate
+                {
+                    if (answer is Action<Form>)
+                        ((Action<Form>)answer)(box);
+                    else if (!(answer is string) || !Click(box, (string)answer))
+                        box.DialogResult = DialogResult.Cancel;
+                });
             }
         }
 
