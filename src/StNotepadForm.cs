@@ -1612,6 +1612,7 @@ namespace StNotepad
 
             previewDlg.Document = MyDoc;
             previewDlg.ShowDialog();
+            MyDoc.PrintController = new StandardPrintController();
         }
         #endregion
         #region Timr/Date
@@ -2164,7 +2165,7 @@ namespace StNotepad
                     string findString;
 
                     int startIndex = 0;
-                    for (int itr = 0; itr < text.Length; itr++)
+                    for (int itr = 0; itr < textnotepad.Text.Length; itr++)
                     {
                         if (textnotepad.Text[itr] == text[0])
                             break;

@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace StNotepad.Tests
@@ -63,6 +66,52 @@ namespace StNotepad.Tests
                 Assert.Single(answers.Seen);
                 Assert.Contains("has changed", answers.Seen[0]);
                 Assert.True(form.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void WindowPlaceAndChoicesAreKeptForTheNextStart()
+        {
+            StNotepadForm form = Notepad.Start();
+            form.Location = new System.Drawing.Point(40, 50);
+            Notepad.Call(form, "wardwrapItem_Click", null, System.EventArgs.Empty);
+            form.statusBarToolStripMenuItem.Checked = false;
+            form.textnotepad.Font = new System.Drawing.Font("DejaVu Serif", 12);
+            Notepad.Quit(form);
+
+            form = Notepad.Start();
+            Assert.Equal(new System.Drawing.Point(40, 50), form.Location);
+            Assert.False(form.textnotepad.WordWrap);
+            Assert.False(form.statusBarToolStripMenuItem.Checked);
+            Assert.Equal(12, form.textnotepad.Font.Size);
+            Notepad.Call(form, "wardwrapItem_Click", null, System.EventArgs.Empty);
+            form.statusBarToolStripMenuItem.Checked = true;
+            Notepad.Quit(form);
+        }
+
+        [Fact]
+        public void RegisterShowsTheTrialDaysAndRefusesAWrongKey()
+        {
+            using (new TrialRecord(null))
+            {
+                StNotepadForm form = Notepad.Start();
+                string label = null;
+                Action<Form> tryKey = register =>
+                {
+                    label = Notepad.Get<Label>(register, "lblRegister").Text;
+                    Notepad.Get<TextBox>(register, "tbKey").Text = "not-a-key";
+                    Notepad.Call(register, "BtnRegister_Click", null, EventArgs.Empty);
+                    register.Close();
+                };
+                using (ModalAnswerer answers = new ModalAnswerer(tryKey, "OK"))
+                {
+                    form.registerToolStripMenuItem_Click(null, EventArgs.Empty);
+                    Assert.Equal("StNotepad Registration Failed", answers.Seen[1]);
+                }
+                Assert.Contains("32 days trial remaining", label);
+                Assert.Null(Registry.CurrentUser.OpenSubKey(@"Software\SemitransNotepad3"));
+                Assert.Equal("Trial Version", form.LicensedTo);
+                Notepad.Quit(form);
             }
         }
     }
