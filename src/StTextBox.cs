@@ -68,6 +68,16 @@ namespace StNotepad
 			}
 		}
 
+		// Mono's RichTextBox keeps the zoom without sending EM_SETZOOM, so send it here as RichEdit would
+		public new float ZoomFactor
+		{
+			get{ return base.ZoomFactor; }
+			set{
+				base.ZoomFactor = value;
+				Win32API.SendMessage(Handle, 0x04E1, IntPtr.Zero, IntPtr.Zero);
+			}
+		}
+
 		public Color UrlColor
 		{
 			get{ return linkCol; }

@@ -1,24 +1,27 @@
 /*
  * Stand-in for RichEdit's OLE Text Object Model, which Mono's RichTextBox lacks. It works on the
- * RichTextBox itself: Range(start, end).Font.ForeColor recolours that text; Freeze/Unfreeze keep
- * the caret and selection where they were, and as RichEdit does, a ForeColor given to the control
- * while frozen recolours all of its text (Mono's RichTextBox only makes it the default for new
- * text). Undo/Redo(tomSuspend) .. (tomResume) ask that the recolouring stay out of the undo
- * history; Mono records no formatting there, so they have nothing to do.
+ * RichTextBox itself: Range(start, end).Font.ForeColor recolours that text, and as RichEdit does,
+ * a ForeColor given to the control between Freeze and Unfreeze recolours all of its text (Mono's
+ * RichTextBox only makes it the default for new text). The recolouring selects the text and puts
+ * the selection back without raising SelectionChanged, since the real model leaves it alone.
+ * Undo/Redo(tomSuspend) .. (tomResume) ask that the recolouring stay out of the undo history;
+ * Mono records no formatting there, so they have nothing to do.
  */
+using System;
+using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace StNotepad
 {
     internal class TextObjectModel : IRichEditOle, ITextDocument
     {
-        internal const int tomSuspend = -9999995;
-        internal const int tomResume = -9999994;
+        private static readonly PropertyInfo eventsProperty = typeof(Component).GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly object selectionChangedKey = typeof(RichTextBox).GetField("SelectionChangedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 
         private readonly RichTextBox box;
         private int freezeCount;
-        private int frozenStart, frozenLength;
         private Color frozenForeColor;
 
         public TextObjectModel(RichTextBox box)
@@ -29,25 +32,14 @@ namespace StNotepad
         public int Freeze()
         {
             if (freezeCount++ == 0)
-            {
-                frozenStart = box.SelectionStart;
-                frozenLength = box.SelectionLength;
                 frozenForeColor = box.ForeColor;
-            }
             return freezeCount;
         }
 
         public int Unfreeze()
         {
-            if (freezeCount > 0 && --freezeCount == 0)
-            {
-                if (box.ForeColor != frozenForeColor)
-                {
-                    box.SelectAll();
-                    box.SelectionColor = box.ForeColor;
-                }
-                box.Select(frozenStart, frozenLength);
-            }
+            if (freezeCount > 0 && --freezeCount == 0 && box.ForeColor != frozenForeColor)
+                Recolour(box, 0, box.TextLength, box.ForeColor);
             return freezeCount;
         }
 
@@ -59,6 +51,24 @@ namespace StNotepad
         public int Redo(int count)
         {
             return 0;
+        }
+
+        private static void Recolour(RichTextBox box, int start, int end, Color color)
+        {
+            EventHandlerList events = (EventHandlerList)eventsProperty.GetValue(box, null);
+            Delegate selectionChanged = events[selectionChangedKey];
+            events.RemoveHandler(selectionChangedKey, selectionChanged);
+            int selectionStart = box.SelectionStart, selectionLength = box.SelectionLength;
+            try
+            {
+                box.Select(start, end - start);
+                box.SelectionColor = color;
+                box.Select(selectionStart, selectionLength);
+            }
+            finally
+            {
+                events.AddHandler(selectionChangedKey, selectionChanged);
+            }
         }
 
         public ITextRange Range(int cpActive, int cpAnchor)
@@ -87,13 +97,7 @@ namespace StNotepad
             /// <summary>Recolours the range; the value is a COLORREF (0x00BBGGRR).</summary>
             public int ForeColor
             {
-                set
-                {
-                    int selectionStart = box.SelectionStart, selectionLength = box.SelectionLength;
-                    box.Select(start, end - start);
-                    box.SelectionColor = Color.FromArgb(value & 0xFF, (value >> 8) & 0xFF, (value >> 16) & 0xFF);
-                    box.Select(selectionStart, selectionLength);
-                }
+                set { Recolour(box, start, end, Color.FromArgb(value & 0xFF, (value >> 8) & 0xFF, (value >> 16) & 0xFF)); }
             }
         }
     }

@@ -151,6 +151,7 @@ namespace StNotepad.Tests
         {
             StNotepadForm form = Notepad.Start();
             StTextBox box = form.textnotepad;
+            box.Font = new Font("DejaVu Sans Mono", 20);
             box.Text = "abc def";
             Point target = box.GetPositionFromCharIndex(4);
             Cursor.Position = box.PointToScreen(new Point(target.X + 2, target.Y + 6));
