@@ -141,5 +141,32 @@ namespace StNotepad.Tests
             Assert.True(pages[0] >= 2 && pages[1] > pages[0], "pages: " + pages[0] + ", then " + pages[1] + " with a larger top margin");
             Notepad.Quit(form);
         }
+
+        [Fact]
+        public void PrintAfterAPreviewSendsThePagesToThePrinter()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
+            Directory.CreateDirectory(folder);
+            DateTime before = DateTime.Now;
+            StNotepadForm form = Notepad.Start();
+            form.textnotepad.Text = string.Join("\n", Enumerable.Range(1, 120).Select(i => "line " + i));
+            using (new ModalAnswerer())
+                Notepad.Call(form, "printpreviewItem_Click", null, EventArgs.Empty);
+            Action<Form> print = dialog => All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Print" || b.Text == "OK").PerformClick();
+            using (new ModalAnswerer(print))
+                Notepad.Call(form, "printItem_Click", null, EventArgs.Empty);
+            Notepad.Quit(form);
+
+            string pdf = null;
+            for (int wait = 0; wait < 60 && pdf == null; wait++)
+            {
+                System.Threading.Thread.Sleep(500);
+                pdf = Directory.GetFiles(folder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= before && new FileInfo(f).Length > 0);
+            }
+            Assert.NotNull(pdf);
+            System.Threading.Thread.Sleep(1000);
+            string content = Encoding.ASCII.GetString(File.ReadAllBytes(pdf));
+            Assert.True(System.Text.RegularExpressions.Regex.Matches(content, @"/Type\s*/Page[^s]").Count >= 2);
+        }
     }
 }
