@@ -18,10 +18,16 @@ namespace StNotepad.Tests
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        /// <summary>Starts the main window as Main does: constructor, Load, Show.</summary>
+        /// <summary>
+        /// Starts the main window as Main does: constructor, Load, Show. Unless the test set a
+        /// trial record up, the window starts as on a new machine, so that the date of the
+        /// machine's own record does not decide what the tests find.
+        /// </summary>
         public static StNotepadForm Start(params string[] args)
         {
-            StNotepadForm form = (StNotepadForm)Activator.CreateInstance(typeof(StNotepadForm), Any, null, new object[] { args }, null);
+            StNotepadForm form;
+            using (TrialRecord.Active ? null : new TrialRecord(null))
+                form = (StNotepadForm)Activator.CreateInstance(typeof(StNotepadForm), Any, null, new object[] { args }, null);
             Call(form, "StNotepadForm_Load", null, EventArgs.Empty);
             form.Show();
             Pump();
@@ -148,9 +154,12 @@ namespace StNotepad.Tests
         private const string KeyName = @"Software\Actv\Sn30";
         private readonly Dictionary<string, object> saved = new Dictionary<string, object>();
 
+        public static bool Active { get; private set; }
+
         /// <summary>idt null: no record (a new machine); "mugiyitu": the record of an expired trial.</summary>
         public TrialRecord(string idt)
         {
+            Active = true;
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyName))
             {
                 foreach (string name in key.GetValueNames())
@@ -164,6 +173,7 @@ namespace StNotepad.Tests
 
         public void Dispose()
         {
+            Active = false;
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyName))
             {
                 foreach (string name in key.GetValueNames())

@@ -35,6 +35,34 @@ namespace StNotepad.Tests
         }
 
         [Fact]
+        public void NewAsksToSaveChangedTextAndStartsAnUntitledText()
+        {
+            StNotepadForm form = Notepad.Start();
+            form.textnotepad.Text = "draft";
+            form.textnotepad.Modified = true;
+            using (ModalAnswerer answers = new ModalAnswerer("No"))
+            {
+                Shortcut(form, Keys.Control | Keys.N);
+                Assert.Contains("has changed", answers.Seen.Single());
+            }
+            Assert.Equal("", form.textnotepad.Text);
+            Assert.Equal("Untitled - StNotepad(Trial)", form.Text);
+            Notepad.Quit(form);
+        }
+
+        [Fact]
+        public void SymbolsWithoutCharacterMapSaysSo()
+        {
+            StNotepadForm form = Notepad.Start();
+            using (ModalAnswerer answers = new ModalAnswerer())
+            {
+                form.symbolsToolStripMenuItem.PerformClick();
+                Assert.Equal("Install Character Map from Add/Remove Windows Components", answers.Seen.Single());
+            }
+            Notepad.Quit(form);
+        }
+
+        [Fact]
         public void AFileDroppedOnTheWindowIsOpened()
         {
             string path = Path.Combine(Path.GetTempPath(), "dropped.txt");
