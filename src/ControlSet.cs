@@ -78,8 +78,8 @@ namespace StNotepad
         {
             base.OnPaintBackground(e);
             SemitransparentForm.StForm form = FindForm() as SemitransparentForm.StForm;
-            if (form != null && trackBar.BackColor != Color.FromArgb(255, form.BackgroundColor))
-                trackBar.BackColor = Color.FromArgb(255, form.BackgroundColor);
+            if (form != null && trackBar.BackColor != form.BackColor)
+                trackBar.BackColor = form.BackColor;
         }
 
         private void trackBar_ValueChanged(object sender, EventArgs e)

@@ -1,7 +1,7 @@
 /*
  * StStatusStrip: the main window's status bar. The window has no system frame, so when the
  * strip shows its sizing grip, dragging the grip resizes mainForm (the form that owns the
- * strip; StNotepadForm sets it to itself) itself, down to its Minimumsize. Its background is
+ * strip; StNotepadForm sets it to itself) itself, down to its minimum size. Its background is
  * transparent, so the window's background brush shows behind it.
  */
 using System;
@@ -13,10 +13,6 @@ namespace StNotepad
 {
     internal class StStatusStrip : StatusStrip
     {
-        private const int WM_MOUSEMOVE = 0x0200;
-        private const int WM_LBUTTONDOWN = 0x0201;
-        private const int WM_LBUTTONUP = 0x0202;
-
         public StForm mainForm;
 
         private bool sizing;
@@ -33,11 +29,9 @@ namespace StNotepad
         {
             if (mainForm != null && SizingGrip)
             {
-                if (m.Msg == WM_LBUTTONDOWN && mainForm.WindowState == FormWindowState.Normal)
+                if (m.Msg == Win32API.WM_LBUTTONDOWN && mainForm.WindowState == FormWindowState.Normal)
                 {
-                    int lParam = m.LParam.ToInt32();
-                    Point p = new Point((short)(lParam & 0xFFFF), (short)(lParam >> 16));
-                    if (SizeGripBounds.Contains(p))
+                    if (SizeGripBounds.Contains(Win32API.MakeLParmToPoint(m.LParam)))
                     {
                         sizing = true;
                         dragStart = Control.MousePosition;
@@ -46,15 +40,13 @@ namespace StNotepad
                         return;
                     }
                 }
-                else if (m.Msg == WM_MOUSEMOVE && sizing)
+                else if (m.Msg == Win32API.WM_MOUSEMOVE && sizing)
                 {
                     Point now = Control.MousePosition;
-                    int width = Math.Max(startSize.Width + now.X - dragStart.X, Math.Max(mainForm.Minimumsize.Width, 100));
-                    int height = Math.Max(startSize.Height + now.Y - dragStart.Y, Math.Max(mainForm.Minimumsize.Height, 60));
-                    mainForm.Size = new Size(width, height);
+                    mainForm.Size = mainForm.AtLeastMinimum(new Size(startSize.Width + now.X - dragStart.X, startSize.Height + now.Y - dragStart.Y));
                     return;
                 }
-                else if (m.Msg == WM_LBUTTONUP && sizing)
+                else if (m.Msg == Win32API.WM_LBUTTONUP && sizing)
                 {
                     sizing = false;
                     Capture = false;
