@@ -431,7 +431,7 @@ namespace StNotepad
         /// </param>
         private void BtnReplaceAll_Click(object sender, EventArgs e)
         {
-            this.textBox.SelectionStart = 0;
+            this.textBox.Select(0, 0);
             for (string text = this.FindText(true); text != string.Empty; text = this.FindText(false))
             {
                 if (text != string.Empty)

@@ -405,6 +405,7 @@ namespace StNotepad
                 textnotepad.Text = tr.ReadToEnd();
 
                 tr.Close();
+                defENCODING = OpenFileDialogWithEncoding.GetFileEncoding(FileName);
 
                 fileTitle = Path.GetFileNameWithoutExtension(FileName);
                 this.Text = fileTitle + notepadTitle;
@@ -1299,6 +1300,7 @@ namespace StNotepad
                         filewatcherobj = null;
                     }
                     FileName = sdFile.FileName;
+                    defENCODING = sdFile.EncodingType;
                     //Instantiate and write
                     FileStream Outputfile = new FileStream(FileName, FileMode.Create, FileAccess.Write);
                     StreamWriter SourceFile = new StreamWriter(Outputfile, sdFile.EncodingType);

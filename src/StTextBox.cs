@@ -68,11 +68,14 @@ namespace StNotepad
 			}
 		}
 
-		// Mono's RichTextBox keeps the zoom without sending EM_SETZOOM, so send it here as RichEdit would
+		// Mono's RichTextBox takes any zoom and keeps it without sending EM_SETZOOM: refuse one out of
+		// RichEdit's range and send it here as RichEdit would
 		public new float ZoomFactor
 		{
 			get{ return base.ZoomFactor; }
 			set{
+				if (value <= 0.015625f || value >= 64.0f)
+					throw new ArgumentOutOfRangeException("ZoomFactor");
 				base.ZoomFactor = value;
 				Win32API.SendMessage(Handle, 0x04E1, IntPtr.Zero, IntPtr.Zero);
 			}

@@ -24,6 +24,8 @@ namespace SemitransparentForm
         {
             // See-through: the window's background shows behind the menu (and repaints it).
             ((Control)this).BackColor = Color.Transparent;
+            // The bar is as high as the window sets it (Menu Height), not its items plus padding.
+            AutoSize = false;
         }
 
         [DefaultValue(false)]

@@ -83,10 +83,11 @@ namespace StNotepad.Tests
         }
 
         [Fact]
-        public void ReplaceAllReplacesEveryMatchOnce()
+        public void ReplaceAllReplacesEveryMatchOnceFromTheStartWhateverIsSelected()
         {
             StNotepadForm form = Notepad.Start();
             form.textnotepad.Text = "a cat, a Cat and a dog";
+            form.textnotepad.Select(2, 3);
             Notepad.Call(form, "replaceItem_Click", null, EventArgs.Empty);
             Replace replace = Notepad.Get<Replace>(form, "replaceMy");
             Notepad.Get<TextBox>(replace, "tbFindWhat").Text = "cat";

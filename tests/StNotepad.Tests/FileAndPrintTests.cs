@@ -31,11 +31,18 @@ namespace StNotepad.Tests
             }
         }
 
-        /// <summary>Answers Mono's file dialog: picks the file type whose name ends so, types the name, clicks the button.</summary>
+        /// <summary>
+        /// Answers Mono's file dialog: goes to the file's folder (as a double-click on a folder
+        /// does; the folder the dialog remembers may be gone), picks the file type whose name ends
+        /// so, types the name, clicks the button.
+        /// </summary>
         private static Action<Form> FileDialog(string fileName, string typeEnding, string button)
         {
             return form =>
             {
+                Control view = All(form).First(c => c.GetType().Name == "MWFFileView");
+                view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) })
+                    .Invoke(view, new object[] { null, Path.GetDirectoryName(fileName) });
                 ComboBox[] boxes = All(form).OfType<ComboBox>().ToArray();
                 ComboBox type = boxes.First(b => b.Items.Cast<object>().Any(i => i.ToString().EndsWith(typeEnding)));
                 type.SelectedIndex = type.Items.Cast<object>().ToList().FindIndex(i => i.ToString().EndsWith(typeEnding));
@@ -56,13 +63,15 @@ namespace StNotepad.Tests
             form.textnotepad.Text = "h\u00e9llo\nw\u00f6rld";
             using (new ModalAnswerer(FileDialog(path, "Text File - " + encodingName, "Save")))
                 Notepad.Call(form, "saveAsItem_Click", null, EventArgs.Empty);
+            form.textnotepad.Text += "!";
+            Notepad.Call(form, "saveItem_Click", null, EventArgs.Empty);
             Assert.Equal(bom, File.ReadAllBytes(path).Take(bom.Length).ToArray());
 
             form.textnotepad.Text = "";
             form.textnotepad.Modified = false;
             using (new ModalAnswerer(FileDialog(path, "detected encoding", "Open")))
                 Notepad.Call(form, "openItem_Click", null, EventArgs.Empty);
-            Assert.Equal("h\u00e9llo\nw\u00f6rld", form.textnotepad.Text);
+            Assert.Equal("h\u00e9llo\nw\u00f6rld!", form.textnotepad.Text);
             Encoding expected = encodingName == "UTF-8" ? Encoding.UTF8 : encodingName == "Unicode" ? Encoding.Unicode
                 : encodingName == "ANSI" ? Encoding.Default : Encoding.BigEndianUnicode;
             Assert.Equal(expected, Notepad.Get<Encoding>(form, "defENCODING"));

@@ -154,6 +154,7 @@ namespace StNotepad.Tests
                 StForm_Features settings = OpenSettings(form);
                 settings.cbTheme.SelectedIndex = (int)Themes.WhitishTheme;
                 Set(settings, "CtlControlBoxHeight").Value = 33;
+                Set(settings, "CtlMenuHeight").Value = 35;
                 Notepad.Call(settings, "btnDefault_Click", null, EventArgs.Empty);
                 Notepad.Pump();
                 Assert.True(settings.IsDisposed);
@@ -167,6 +168,7 @@ namespace StNotepad.Tests
                 SameColor(Color.DarkGray, form.BackgroundColor);
                 SameColor(Color.Black, form.textnotepad.ForeColor);
                 Assert.Equal(33, form.ControlBoxHeight);
+                Assert.Equal(35, form.notepadMenu.Height);
                 Notepad.Quit(form);
             }
             finally
@@ -202,7 +204,7 @@ namespace StNotepad.Tests
         }
 
         [Fact]
-        public void ZoomChangesTheFactorAndTheStatusLabel()
+        public void ZoomChangesTheFactorAndTheStatusLabelAndStopsAtTheLowestStep()
         {
             StNotepadForm form = Notepad.Start();
             ToolStripStatusLabel label = Notepad.Get<ToolStripStatusLabel>(form, "slbZoomFactor");
@@ -218,6 +220,10 @@ namespace StNotepad.Tests
             Notepad.Pump();
             Assert.Equal(1.0f, form.textnotepad.ZoomFactor, 3);
             Assert.Equal("Zoom : 100%", label.Text);
+            for (int i = 0; i < 10; i++)
+                Notepad.Call(form, "menuItemZoomOut_Click", null, EventArgs.Empty);
+            Notepad.Pump();
+            Assert.Equal("Zoom : 20%", label.Text);
             Notepad.Quit(form);
         }
     }

@@ -22,13 +22,16 @@ namespace StNotepad.Tests
         }
 
         [Fact]
-        public void FileOnTheCommandLineIsOpened()
+        public void FileOnTheCommandLineIsOpenedAndSavedInItsEncoding()
         {
             string path = Path.Combine(Path.GetTempPath(), "notes.txt");
-            File.WriteAllText(path, "first line\nsecond line");
+            File.WriteAllText(path, "first line\nsecond line", System.Text.Encoding.Unicode);
             StNotepadForm form = Notepad.Start(path);
             Assert.Equal("first line\nsecond line", form.textnotepad.Text);
             Assert.StartsWith("notes - StNotepad", form.Text);
+            form.textnotepad.Text = "\u00e9";
+            Notepad.Call(form, "saveItem_Click", null, System.EventArgs.Empty);
+            Assert.Equal(new byte[] { 0xFF, 0xFE, 0xE9, 0 }, File.ReadAllBytes(path));
             Notepad.Quit(form);
         }
 

@@ -86,14 +86,17 @@ namespace StNotepad.Tests
     /// <summary>
     /// Answers the modal windows that open while it lives, in order: a string clicks the button
     /// with that text (without '&amp;'), an Action gets the form; with no answer left a window is
-    /// cancelled. Seen lists each window's message (or title).
+    /// cancelled. Seen lists each window's message (or title). A window still open a few seconds
+    /// after its answer is closed, and Dispose then fails the test with what the windows said.
     /// </summary>
     internal sealed class ModalAnswerer : IDisposable
     {
+        private static readonly TimeSpan Patience = TimeSpan.FromSeconds(5);
         public readonly List<string> Seen = new List<string>();
         private readonly Queue<object> answers;
-        private readonly HashSet<Form> handled = new HashSet<Form>();
+        private readonly Dictionary<Form, DateTime> answered = new Dictionary<Form, DateTime>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        private string failure;
 
         public ModalAnswerer(params object[] answers)
         {
@@ -107,9 +110,19 @@ namespace StNotepad.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
-                if (!form.Modal || !form.Visible || handled.Contains(form))
+                if (!form.Modal || !form.Visible)
                     continue;
-                handled.Add(form);
+                DateTime time;
+                if (answered.TryGetValue(form, out time))
+                {
+                    if (DateTime.Now - time > Patience)
+                    {
+                        failure = failure ?? "\"" + form.Text + "\" is still open after its answer; the windows said: " + string.Join(" | ", Seen);
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                    continue;
+                }
+                answered[form] = DateTime.Now;
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 Seen.Add(text != null ? (string)text.GetValue(form) : form.Text);
                 object answer = answers.Count > 0 ? answers.Dequeue() : null;
@@ -118,10 +131,18 @@ namespace StNotepad.Tests
                 // answer opens is answered in turn.
                 box.BeginInvoke((MethodInvoker)delegate
                 {
-                    if (answer is Action<Form>)
-                        ((Action<Form>)answer)(box);
-                    else if (!(answer is string) || !Click(box, (string)answer))
+                    try
+                    {
+                        if (answer is Action<Form>)
+                            ((Action<Form>)answer)(box);
+                        else if (!(answer is string) || !Click(box, (string)answer))
+                            box.DialogResult = DialogResult.Cancel;
+                    }
+                    catch (Exception e)
+                    {
+                        failure = failure ?? "answering \"" + box.Text + "\" failed: " + e;
                         box.DialogResult = DialogResult.Cancel;
+                    }
                 });
             }
         }
@@ -145,6 +166,8 @@ namespace StNotepad.Tests
         {
             timer.Stop();
             timer.Dispose();
+            if (failure != null)
+                throw new Xunit.Sdk.XunitException(failure);
         }
     }
 
