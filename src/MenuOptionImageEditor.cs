@@ -27,12 +27,13 @@ namespace StNotepad
             {
                 // The clone takes the dialog's edits, so Cancel returns the original instance as
                 // it was.
-                MenuOptionImageEditorUI optionEditorUI = new MenuOptionImageEditorUI((MenuOptionImage)((ICloneable)value).Clone());
-
-                if (optionEditorUI.ShowDialog() == DialogResult.OK)
-                    return optionEditorUI.OptionImage;
-                else
-                    return value;
+                using (MenuOptionImageEditorUI optionEditorUI = new MenuOptionImageEditorUI((MenuOptionImage)((ICloneable)value).Clone()))
+                {
+                    if (optionEditorUI.ShowDialog() == DialogResult.OK)
+                        return optionEditorUI.OptionImage;
+                    else
+                        return value;
+                }
             }
 
             return value;

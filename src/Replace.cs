@@ -405,7 +405,7 @@ namespace StNotepad
         /// </param>
         private void BtnReplace_Click(object sender, EventArgs e)
         {
-            if (string.Compare(this.tbFindWhat.Text, this.textBox.SelectedText, !this.cbMatchCase.Checked) != 0)
+            if (string.Compare(this.tbFindWhat.Text.Trim(), this.textBox.SelectedText, !this.cbMatchCase.Checked) != 0)
             {
                 this.FindText(true);
                 return;
@@ -416,7 +416,7 @@ namespace StNotepad
             this.notepadForm.textnotepad_TextChanged(null, null);
             this.textBox.HideSelection = false;
             this.textBox.SelectionStart = selectionStart;
-            this.textBox.SelectionLength = this.tbReplaceWith.Text.Length;
+            this.textBox.SelectionLength = this.tbReplaceWith.Text.Trim().Length;
             this.FindText(true);
         }
 

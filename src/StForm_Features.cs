@@ -82,7 +82,7 @@ namespace StNotepad {
             cbTheme.SelectedIndex = Convert.ToInt32(mainform.MainTheme);
             ctlOpacity.Value = Convert.ToInt32(mainform.Opacity * 100);
             ctlCornerRadius.Value = mainform.CornerRadius;
-            CtlControlBoxHeight.Value = ControlBoxHeight;
+            CtlControlBoxHeight.Value = mainform.ControlBoxHeight;
             CtlMenuHeight.Value = mainform.notepadMenu.Height;
 
             cpFontColor.Color = mainform.textnotepad.ForeColor;
@@ -575,7 +575,7 @@ namespace StNotepad {
         }
         private void SetSettings(SettingsClass Settings) {
             if (Settings == null)
-                Settings = new SettingsClass();
+                Settings = mainform.MainSettings = new SettingsClass();
             Settings.Theme = mainform.MainTheme;
             Settings.Opacity = mainform.Opacity;
             Settings.CornerRadius = mainform.CornerRadius;

@@ -401,7 +401,7 @@ namespace StNotepad
 
             if (FileName != String.Empty && FileName != null)
             {
-                TextReader tr = File.OpenText(FileName);
+                TextReader tr = new StreamReader(FileName, OpenFileDialogWithEncoding.GetFileEncoding(FileName));
                 textnotepad.Text = tr.ReadToEnd();
 
                 tr.Close();
@@ -1261,6 +1261,8 @@ namespace StNotepad
                 if (result == DialogResult.Yes)
                 {
                     this.saveItem_Click(Sender, e);
+                    if (textnotepad.Modified)
+                        return;
                     this.textnotepad.Clear();
                     textnotepad.ZoomFactor = 1.0f;
                     FileName = String.Empty;
@@ -1302,14 +1304,16 @@ namespace StNotepad
                     FileName = sdFile.FileName;
                     defENCODING = sdFile.EncodingType;
                     //Instantiate and write
-                    FileStream Outputfile = new FileStream(FileName, FileMode.Create, FileAccess.Write);
-                    StreamWriter SourceFile = new StreamWriter(Outputfile, sdFile.EncodingType);
+                    using (FileStream Outputfile = new FileStream(FileName, FileMode.Create, FileAccess.Write))
+                    {
+                        StreamWriter SourceFile = new StreamWriter(Outputfile, sdFile.EncodingType);
 
-                    string str = textnotepad.Text.Replace("\n", System.Environment.NewLine);
-                    SourceFile.Write(str);
+                        string str = textnotepad.Text.Replace("\n", System.Environment.NewLine);
+                        SourceFile.Write(str);
 
-                    SourceFile.Flush();
-                    Outputfile.Close();
+                        SourceFile.Flush();
+                        Outputfile.Close();
+                    }
                     textnotepad.Modified = false;
 
                     filewatcherobj = new FileWatcherClass(FileName);
@@ -1344,7 +1348,8 @@ namespace StNotepad
                     if (result == DialogResult.Yes)
                     {
                         this.saveItem_Click(Sender, e);
-                        openFile();
+                        if (!textnotepad.Modified)
+                            openFile();
                     }
                     else if (result == DialogResult.No)
                     {
@@ -1398,7 +1403,7 @@ namespace StNotepad
             FileName = fileToOpen;
             this.textnotepad.Clear();
             textnotepad.ZoomFactor = 1.0f;
-            TextReader tr = File.OpenText(FileName);
+            TextReader tr = new StreamReader(FileName, OpenFileDialogWithEncoding.GetFileEncoding(FileName));
 
             this.textnotepad.Text = tr.ReadToEnd();
             tr.Close();
@@ -1465,7 +1470,7 @@ namespace StNotepad
                 this.registerToolStripMenuItem_Click(this, null); return;
             }
             this.textnotepad.Text = "";
-            TextReader tr = File.OpenText(FileName);
+            TextReader tr = new StreamReader(FileName, defENCODING);
             this.textnotepad.Text = tr.ReadToEnd();
             textnotepad.Modified = false;
             FileUpdated = false;
@@ -1497,14 +1502,16 @@ namespace StNotepad
                 {
                     if (filewatcherobj != null)
                         filewatcherobj.EnableWatcher = false;
-                    FileStream Outputfile = new FileStream(FileName, FileMode.Create, FileAccess.Write);
-                    StreamWriter SourceFile = new StreamWriter(Outputfile, defENCODING);
+                    using (FileStream Outputfile = new FileStream(FileName, FileMode.Create, FileAccess.Write))
+                    {
+                        StreamWriter SourceFile = new StreamWriter(Outputfile, defENCODING);
 
-                    string str = textnotepad.Text.Replace("\n", System.Environment.NewLine);
-                    SourceFile.Write(str);
-                    SourceFile.Flush();
+                        string str = textnotepad.Text.Replace("\n", System.Environment.NewLine);
+                        SourceFile.Write(str);
+                        SourceFile.Flush();
 
-                    Outputfile.Close();
+                        Outputfile.Close();
+                    }
                     textnotepad.Modified = false;
                     FileUpdated = false;
                     if (filewatcherobj != null)
@@ -1513,6 +1520,8 @@ namespace StNotepad
             }
             catch
             {
+                if (filewatcherobj != null)
+                    filewatcherobj.EnableWatcher = true;
                 MessageBox.Show(this, "Error occured while saving file", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
@@ -1830,6 +1839,8 @@ namespace StNotepad
                         if (result == DialogResult.Yes)
                         {
                             this.saveItem_Click(sender, e);
+                            if (textnotepad.Modified)
+                                return;
                             FileName = FileList[0];
                             openFile(FileName);
                         }
@@ -1885,7 +1896,7 @@ namespace StNotepad
                     {
                         saveItem_Click(sender, e);
                     }
-                    else if (result == DialogResult.Cancel)
+                    if (result == DialogResult.Cancel || (result == DialogResult.Yes && textnotepad.Modified))
                     {
                         shouldCancel = false;
                         e.Cancel = true;
@@ -1928,9 +1939,8 @@ namespace StNotepad
                     if (System.IO.File.Exists(path))
                     {
                         BinaryFormatter formatter = new BinaryFormatter();
-                        Stream sdf = System.IO.File.Open(path, FileMode.Open);
-                        filedata = (SettingsClass)formatter.Deserialize(sdf);
-                        sdf.Close();
+                        using (Stream sdf = System.IO.File.Open(path, FileMode.Open))
+                            filedata = (SettingsClass)formatter.Deserialize(sdf);
                     }
                     else
                     {
@@ -1945,9 +1955,8 @@ namespace StNotepad
                     settingdata.WordWrap = filedata.WordWrap;
                     settingdata.TextFont = filedata.TextFont;
                     BinaryFormatter bf = new BinaryFormatter();
-                    Stream stm = System.IO.File.Create(path);
-                    bf.Serialize(stm, settingdata);
-                    stm.Close();
+                    using (Stream stm = System.IO.File.Create(path))
+                        bf.Serialize(stm, settingdata);
                 }
             }
             catch
@@ -1966,9 +1975,8 @@ namespace StNotepad
                 if (System.IO.File.Exists(path))
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
-                    Stream sdf = System.IO.File.Open(path, FileMode.Open);
-                    data = (SettingsClass)formatter.Deserialize(sdf);
-                    sdf.Close();
+                    using (Stream sdf = System.IO.File.Open(path, FileMode.Open))
+                        data = (SettingsClass)formatter.Deserialize(sdf);
                 }
                 else
                 {
@@ -1994,9 +2002,8 @@ namespace StNotepad
                 data.WordWrap = wardwrapItem.Checked;
                 data.TextFont = textnotepad.Font;
                 BinaryFormatter bf = new BinaryFormatter();
-                Stream stm = System.IO.File.Create(path);
-                bf.Serialize(stm, data);
-                stm.Close();
+                using (Stream stm = System.IO.File.Create(path))
+                    bf.Serialize(stm, data);
 
             }
             catch
@@ -2014,9 +2021,8 @@ namespace StNotepad
                 if (System.IO.File.Exists(path))
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
-                    Stream sdf = System.IO.File.Open(path, FileMode.Open);
-                    data = (SettingsClass)formatter.Deserialize(sdf);
-                    sdf.Close();
+                    using (Stream sdf = System.IO.File.Open(path, FileMode.Open))
+                        data = (SettingsClass)formatter.Deserialize(sdf);
 
                     if (data.WindowState == FormWindowState.Normal)
                     {
@@ -3189,7 +3195,7 @@ namespace StNotepad
                     WindowState = savedWindowState;
                     textnotepad.Visible = true;
                     ControlBox = true;
-                    ControlBoxHeight = MainSettings.ControlBoxHeight;
+                    ControlBoxHeight = (MainSettings ?? new SettingsClass()).ControlBoxHeight;
                     notepadMenu.Visible = true;
                     statusStrip.Visible = statusBarToolStripMenuItem.Checked;
                     isFormFullScreenmode = false;

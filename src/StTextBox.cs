@@ -22,6 +22,7 @@ namespace StNotepad
 		private ToolTip tip = new ToolTip (); 
 		private int movepos = -1;
 		private string 			movetext 		= "";
+		private bool 			pressedHere 	= false;
 		private const int 		ES_RIGHT      	= 1;
 		private bool 			updating;
 		private bool 			updatingLinks;
@@ -185,6 +186,12 @@ namespace StNotepad
 		protected override void WndProc(ref System.Windows.Forms.Message messg)
 		{
 			bool mydrawmessage = false; 
+			if(messg.Msg == (int)Win32API.WM.LBUTTONDOWN)
+			{
+				// a drag of the selection starts with a press of the button in this box (not a drop's
+				// made-up press); a drop dragged from elsewhere is no move
+				pressedHere = Control.MouseButtons == MouseButtons.Left;
+			}
 
 			if(messg.Msg == (0x0200 + 3))
 			{
@@ -196,7 +203,9 @@ namespace StNotepad
 				{
 					try
 					{
-						System.Diagnostics.Process.Start(sUrl);
+						// a file or share link opens the folder that holds it: given to the shell, a program it names would run
+						Uri link = new Uri(sUrl);
+						System.Diagnostics.Process.Start(link.IsFile ? System.IO.Path.GetDirectoryName(link.LocalPath) : link.AbsoluteUri);
 					}
 					catch(Exception e)
 					{
@@ -254,8 +263,8 @@ namespace StNotepad
 			{
 				Message m = new Message();
 				m.HWnd = messg.HWnd;
-				m.LParam = messg.LParam;
-				m.WParam = messg.WParam;
+				m.LParam = Win32API.MakeLParam(PointToClient(Control.MousePosition));
+				m.WParam = new IntPtr(1);
 				m.Msg = 0x201;
 				base.WndProc(ref m);
 			}
@@ -438,6 +447,10 @@ namespace StNotepad
 		
 		protected override void OnDragOver(DragEventArgs drgevent)
 		{
+			if(!pressedHere)
+			{
+				return;
+			}
 			movepos = this.SelectionStart;
 			movetext = this.SelectedText;
 
@@ -447,6 +460,7 @@ namespace StNotepad
 		{
 			movepos = -1;
 			movetext = "";
+			pressedHere = false;
 			base.OnMouseUp(mevent);
 		}
 		
@@ -490,6 +504,7 @@ namespace StNotepad
 				e.Effect = DragDropEffects.None;
 				movepos = -1;
 				movetext = "";
+				pressedHere = false;
 				return;
 			}
 			
@@ -779,7 +794,7 @@ namespace StNotepad
 			}
 			else if(!Initialiazing)
 			{
-				int redosize = Math.Max(0, Text.Length - 1);
+				int redosize = Text.Length;
 				ColorWord(false, 0, redosize );
 			}
 			Modified = oldModified;

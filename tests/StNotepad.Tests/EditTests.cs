@@ -159,6 +159,16 @@ namespace StNotepad.Tests
             DataObject data = new DataObject(DataFormats.Text, "XYZ ");
             Notepad.Call(form, "StNotepadForm_DragDrop", form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.Move));
             Assert.Equal("abc XYZ def", box.Text);
+
+            // Text dragged from another program is dropped where the box put the caret, and the
+            // selection it had stays.
+            box.Text = "abc def";
+            box.Select(0, 3);
+            DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.Text, "XYZ"), 0, 0, 0, DragDropEffects.All, DragDropEffects.Copy);
+            Notepad.Call(box, "OnDragOver", drop);
+            box.Select(7, 0);
+            Notepad.Call(box, "OnDragDrop", drop);
+            Assert.Equal("abc defXYZ", box.Text);
             Notepad.Quit(form);
         }
 

@@ -97,12 +97,15 @@ namespace StNotepad.Tests
         [Fact]
         public void AFileChangedOnDiskIsReloadedOnTheNextActivationIfTheUserSaysYes()
         {
-            string path = TempFile(Encoding.UTF8.GetBytes("old"));
+            // Opened as Unicode big endian without a byte-order mark: the reload keeps that encoding.
+            string path = TempFile(Encoding.BigEndianUnicode.GetBytes("old"));
             using (new TrialRecord(null))
             {
-                StNotepadForm form = Notepad.Start(path);
+                StNotepadForm form = Notepad.Start();
+                using (new ModalAnswerer(FileDialog(path, "Unicode big endian", "Open")))
+                    Notepad.Call(form, "openItem_Click", null, EventArgs.Empty);
                 Assert.Equal("old", form.textnotepad.Text);
-                File.WriteAllText(path, "new text");
+                File.WriteAllBytes(path, Encoding.BigEndianUnicode.GetBytes("new text"));
                 Notepad.Pump(1000);
                 using (ModalAnswerer boxes = new ModalAnswerer("Yes"))
                 {

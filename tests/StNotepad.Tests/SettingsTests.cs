@@ -181,6 +181,43 @@ namespace StNotepad.Tests
         }
 
         [Fact]
+        public void AnUnreadableSettingsFileLeavesFullScreenDefaultCancelAndTheControlBoxHeightWorking()
+        {
+            string path = Application.LocalUserAppDataPath + "\\setting.tmp";
+            byte[] saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            try
+            {
+                File.WriteAllText(path, "not settings");
+                StNotepadForm form = Notepad.Start();
+                Notepad.Call(form, "toggleFullscreen", null, EventArgs.Empty);
+                Notepad.Call(form, "toggleFullscreen", null, EventArgs.Empty);
+                Assert.Equal(28, form.ControlBoxHeight);
+
+                StForm_Features settings = OpenSettings(form);
+                Set(settings, "CtlControlBoxHeight").Value = 35;
+                settings.Close();
+                settings = OpenSettings(form);
+                Assert.Equal(35, Set(settings, "CtlControlBoxHeight").Value);
+                Assert.Equal(35, form.ControlBoxHeight);
+
+                settings.cbTheme.SelectedIndex = (int)Themes.WhitishTheme;
+                Notepad.Call(settings, "btnDefault_Click", null, EventArgs.Empty);
+                settings = OpenSettings(form);
+                settings.cbTheme.SelectedIndex = (int)Themes.MultitouchGlass;
+                Notepad.Call(settings, "btnCancel_Click", null, EventArgs.Empty);
+                Assert.Equal(Themes.WhitishTheme, form.MainTheme);
+                Notepad.Quit(form);
+            }
+            finally
+            {
+                if (saved != null)
+                    File.WriteAllBytes(path, saved);
+                else
+                    File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void ControlSetKeepsItsTrackBarAndNumberInStep()
         {
             StNotepadForm form = Notepad.Start();

@@ -62,6 +62,13 @@ namespace StNotepad.Tests
                 Assert.Single(answers.Seen);
                 Assert.False(form.IsDisposed);
             }
+            using (ModalAnswerer answers = new ModalAnswerer("Yes"))
+            {
+                form.Close();
+                Notepad.Pump();
+                Assert.Equal("Save As", answers.Seen[1]);
+                Assert.False(form.IsDisposed);
+            }
             using (ModalAnswerer answers = new ModalAnswerer("No"))
             {
                 form.Close();

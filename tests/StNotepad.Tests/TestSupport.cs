@@ -108,6 +108,9 @@ namespace StNotepad.Tests
 
         private void Answer()
         {
+            // A window closed since is answered anew when it opens again (Mono keeps a file dialog's).
+            foreach (Form closed in answered.Keys.Where(f => !f.Visible).ToArray())
+                answered.Remove(closed);
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 if (!form.Modal || !form.Visible)

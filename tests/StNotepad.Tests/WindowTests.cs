@@ -51,6 +51,26 @@ namespace StNotepad.Tests
         }
 
         [Fact]
+        public void YesToSaveThenACancelledSaveAsKeepsTheTextForNewOpenAndADroppedFile()
+        {
+            StNotepadForm form = Notepad.Start();
+            form.textnotepad.Text = "draft";
+            form.textnotepad.Modified = true;
+            DataObject data = new DataObject(DataFormats.FileDrop, new[] { Path.GetTempFileName() });
+            using (ModalAnswerer answers = new ModalAnswerer("Yes", null, "Yes", null, "Yes", null))
+            {
+                Shortcut(form, Keys.Control | Keys.N);
+                Notepad.Call(form, "openItem_Click", null, EventArgs.Empty);
+                Notepad.Call(form, "StNotepadForm_DragDrop", form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+                Assert.Equal(new[] { "has changed", "Save As", "has changed", "Save As", "has changed", "Save As" },
+                    answers.Seen.Select(s => s.Contains("has changed") ? "has changed" : s));
+            }
+            Assert.Equal("draft", form.textnotepad.Text);
+            Assert.True(form.textnotepad.Modified);
+            Notepad.Quit(form);
+        }
+
+        [Fact]
         public void SymbolsWithoutCharacterMapSaysSo()
         {
             StNotepadForm form = Notepad.Start();
