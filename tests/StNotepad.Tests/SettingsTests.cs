@@ -38,6 +38,24 @@ namespace StNotepad.Tests
             return Notepad.Get<ControlSet>(settings, name);
         }
 
+        /// <summary>Runs a test on the settings file (setting.tmp) and puts the file back after.</summary>
+        private static void WithSettingsFile(Action<string> test)
+        {
+            string path = Application.LocalUserAppDataPath + "\\setting.tmp";
+            byte[] saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            try
+            {
+                test(path);
+            }
+            finally
+            {
+                if (saved != null)
+                    File.WriteAllBytes(path, saved);
+                else
+                    File.Delete(path);
+            }
+        }
+
         [Fact]
         public void ThemeAppliesItsValuesToTheMainWindowAndOpenDialogs()
         {
@@ -146,9 +164,7 @@ namespace StNotepad.Tests
         [Fact]
         public void DefaultKeepsTheLookAndTheNextStartShowsIt()
         {
-            string path = Application.LocalUserAppDataPath + "\\setting.tmp";
-            byte[] saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
-            try
+            WithSettingsFile(path =>
             {
                 StNotepadForm form = Notepad.Start();
                 StForm_Features settings = OpenSettings(form);
@@ -170,22 +186,13 @@ namespace StNotepad.Tests
                 Assert.Equal(33, form.ControlBoxHeight);
                 Assert.Equal(35, form.notepadMenu.Height);
                 Notepad.Quit(form);
-            }
-            finally
-            {
-                if (saved != null)
-                    File.WriteAllBytes(path, saved);
-                else
-                    File.Delete(path);
-            }
+            });
         }
 
         [Fact]
         public void AnUnreadableSettingsFileLeavesFullScreenDefaultCancelAndTheControlBoxHeightWorking()
         {
-            string path = Application.LocalUserAppDataPath + "\\setting.tmp";
-            byte[] saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
-            try
+            WithSettingsFile(path =>
             {
                 File.WriteAllText(path, "not settings");
                 StNotepadForm form = Notepad.Start();
@@ -207,14 +214,7 @@ namespace StNotepad.Tests
                 Notepad.Call(settings, "btnCancel_Click", null, EventArgs.Empty);
                 Assert.Equal(Themes.WhitishTheme, form.MainTheme);
                 Notepad.Quit(form);
-            }
-            finally
-            {
-                if (saved != null)
-                    File.WriteAllBytes(path, saved);
-                else
-                    File.Delete(path);
-            }
+            });
         }
 
         [Fact]
