@@ -82,7 +82,8 @@ namespace StNotepad {
             cbTheme.SelectedIndex = Convert.ToInt32(mainform.MainTheme);
             ctlOpacity.Value = Convert.ToInt32(mainform.Opacity * 100);
             ctlCornerRadius.Value = mainform.CornerRadius;
-            CtlControlBoxHeight.Value = mainform.ControlBoxHeight;
+            // full screen hides the main form's control box (height 0): then the settings' height stands
+            CtlControlBoxHeight.Value = mainform.ControlBox ? mainform.ControlBoxHeight : ControlBoxHeight;
             CtlMenuHeight.Value = mainform.notepadMenu.Height;
 
             cpFontColor.Color = mainform.textnotepad.ForeColor;
