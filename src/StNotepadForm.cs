@@ -401,11 +401,11 @@ namespace StNotepad
 
             if (FileName != String.Empty && FileName != null)
             {
-                TextReader tr = new StreamReader(FileName, OpenFileDialogWithEncoding.GetFileEncoding(FileName));
+                defENCODING = OpenFileDialogWithEncoding.GetFileEncoding(FileName);
+                TextReader tr = new StreamReader(FileName, defENCODING);
                 textnotepad.Text = tr.ReadToEnd();
 
                 tr.Close();
-                defENCODING = OpenFileDialogWithEncoding.GetFileEncoding(FileName);
 
                 fileTitle = Path.GetFileNameWithoutExtension(FileName);
                 this.Text = fileTitle + notepadTitle;
@@ -1403,12 +1403,11 @@ namespace StNotepad
             FileName = fileToOpen;
             this.textnotepad.Clear();
             textnotepad.ZoomFactor = 1.0f;
-            TextReader tr = new StreamReader(FileName, OpenFileDialogWithEncoding.GetFileEncoding(FileName));
+            defENCODING = OpenFileDialogWithEncoding.GetFileEncoding(FileName);
+            TextReader tr = new StreamReader(FileName, defENCODING);
 
             this.textnotepad.Text = tr.ReadToEnd();
             tr.Close();
-
-            defENCODING = OpenFileDialogWithEncoding.GetFileEncoding(FileName);
 
             if ((filewatcherobj) != null)
                 filewatcherobj.Dispose();
