@@ -210,8 +210,8 @@ namespace StNotepad
         /// Print Document
         /// </summary>
         MultipadPrintDocument MyDoc = new MultipadPrintDocument();
-        int fs_VALUE = 16;
-        int fs_VALUECLOSE1 = (int)0x0000010000;
+        private const int AW_CENTER = 0x00000010;
+        private const int AW_HIDE = 0x00010000;
         /// <summary>
         /// Find a text in textbox
         /// </summary>
@@ -1625,7 +1625,7 @@ namespace StNotepad
             MyDoc.PrintController = new StandardPrintController();
         }
         #endregion
-        #region Timr/Date
+        #region Time/Date
 
         //Code to Insert Time and Date Click
         private void timedateItem_Click(object Sender, System.EventArgs e)
@@ -1916,8 +1916,8 @@ namespace StNotepad
 
                 if (this.BaseForm.Owner != null)
                 {
-                    AnimateWindow(this.BaseForm.Handle, 50, fs_VALUE | fs_VALUECLOSE1);
-                    AnimateWindow(this.BaseForm.Owner.Handle, 250, fs_VALUE | fs_VALUECLOSE1);
+                    AnimateWindow(this.BaseForm.Handle, 50, AW_CENTER | AW_HIDE);
+                    AnimateWindow(this.BaseForm.Owner.Handle, 250, AW_CENTER | AW_HIDE);
                 }
             }
         }
@@ -2197,9 +2197,8 @@ namespace StNotepad
                         if (findFrom > -1)
                         {
                             findFrom += startIndex;
-                            int position = findString.Length;
 
-                            textnotepad.Select(findFrom, position);
+                            textnotepad.Select(findFrom, findString.Length);
 
                         }
                         else
@@ -2225,9 +2224,9 @@ namespace StNotepad
                         if (findFrom > -1)
                         {
                             findFrom -= startIndex;
-                            int position = findString.Length;
-                            int word = text.Length - findFrom - position;
-                            textnotepad.Select(word, position);
+                            int length = findString.Length;
+                            int start = text.Length - findFrom - length;
+                            textnotepad.Select(start, length);
                         }
                         else
                         {
@@ -3148,10 +3147,10 @@ namespace StNotepad
         private static void Main(string[] args)
         {
             Application.EnableVisualStyles();
-            StNotepadForm someTest = new StNotepadForm(args);
-            someTest.Disposed += new EventHandler(Notepad_Disposed);
-            someTest.StNotepadForm_Load(null, null);
-            someTest.Show();
+            StNotepadForm notepad = new StNotepadForm(args);
+            notepad.Disposed += new EventHandler(Notepad_Disposed);
+            notepad.StNotepadForm_Load(null, null);
+            notepad.Show();
             Application.Run();
         }
 
@@ -3205,7 +3204,7 @@ namespace StNotepad
         }
 
 
-        // GestureType indicates the current action of a touch gesture. 
+        // CurrentManipulation indicates the current action of a touch gesture. 
         internal enum CurrentManipulation
         {
             None,
