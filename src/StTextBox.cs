@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
-using System.Resources;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -27,10 +26,10 @@ namespace StNotepad
 		private bool 			updating;
 		private bool 			updatingLinks;
 		private bool 			settingFont;
-		private Color 			tmpColor 			= Color.WhiteSmoke;
+		private Color 			textColor 			= Color.WhiteSmoke;
 		public bool 			detectUrls;
 		List<string> 			urlsList;
-		private bool 			oldeditDone 		= false;
+		private bool 			cursorWasOnLink 	= false;
 		public bool 			RestrictDraw;
 		internal EventHandler 	EventSetZoom;
 		private static ArrayList linkboxes 			= new ArrayList();
@@ -62,7 +61,7 @@ namespace StNotepad
 			get{return base.ForeColor;}
 			set{
 				settingFont = true;
-				tmpColor = value;
+				textColor = value;
 				SetColor(value);
 				UpdateLinks ();
 				settingFont = false;
@@ -95,7 +94,6 @@ namespace StNotepad
 
 		public StTextBox()
 		{
-			ResourceManager resources = new ResourceManager(typeof(EditMenuManager));
 			tip.InitialDelay = 1000;
 			
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -185,7 +183,7 @@ namespace StNotepad
 		
 		protected override void WndProc(ref System.Windows.Forms.Message messg)
 		{
-			bool mydrawmessage = false; 
+			bool linkFollowed = false;
 			if(messg.Msg == (int)Win32API.WM.LBUTTONDOWN)
 			{
 				// a drag of the selection starts with a press of the button in this box (not a drop's
@@ -193,7 +191,7 @@ namespace StNotepad
 				pressedHere = Control.MouseButtons == MouseButtons.Left;
 			}
 
-			if(messg.Msg == (0x0200 + 3))
+			if(messg.Msg == 0x0203)
 			{
 				// we take a hit at a possible url hyperlink if it's doubleclick, otherwise we let the normal doubleclick event to proceed
 				Point mousePos = Win32API.MakeLParmToPoint(messg.LParam);
@@ -211,11 +209,11 @@ namespace StNotepad
 					{
 						System.Windows.Forms.MessageBox.Show(e.ToString());
 					}
-					mydrawmessage = true; // we don't want to let the double click proceed
+					linkFollowed = true; // we don't want to let the double click proceed
 				}
 			}
 			
-			if(messg.Msg == (int)Win32API.WM.LBUTTONDOWN || messg.Msg == (int)Win32API.WM.LBUTTONUP || messg.Msg == 0x0204 || messg.Msg == 0x02A3 )
+			if(messg.Msg == (int)Win32API.WM.LBUTTONDOWN || messg.Msg == (int)Win32API.WM.LBUTTONUP || messg.Msg == 0x0204 || messg.Msg == Win32API.WM_MOUSELEAVE )
 			{
 				if(notepadForm != null)
 				{
@@ -265,11 +263,11 @@ namespace StNotepad
 				m.HWnd = messg.HWnd;
 				m.LParam = Win32API.MakeLParam(PointToClient(Control.MousePosition));
 				m.WParam = new IntPtr(1);
-				m.Msg = 0x201;
+				m.Msg = Win32API.WM_LBUTTONDOWN;
 				base.WndProc(ref m);
 			}
 																																																		
-			if(messg.Msg == 0x000F || messg.Msg == 0x0115 || messg.Msg == 0x0114 || messg.Msg == 0x0014 || messg.Msg == 0x00B2 || messg.Msg == 0x003D || messg.Msg == 0x204E || messg.Msg == 0x0436 || messg.Msg == 0x2111 || messg.Msg == 0x0436)
+			if(messg.Msg == 0x000F || messg.Msg == 0x0115 || messg.Msg == 0x0114 || messg.Msg == 0x0014 || messg.Msg == 0x00B2 || messg.Msg == 0x003D || messg.Msg == 0x204E || messg.Msg == 0x0436 || messg.Msg == 0x2111)
 			{
 				if(updating || updatingLinks)
 				{
@@ -281,7 +279,7 @@ namespace StNotepad
 					base.WndProc(ref messg);
 				}
 			}
-			else if(!mydrawmessage)
+			else if(!linkFollowed)
 			{
 				base.WndProc(ref messg);
 			}
@@ -582,14 +580,13 @@ namespace StNotepad
 
 		string GetWord()
 		{
-			string wordRight = GetWordLeft() + GetWordRight();
-			return wordRight;
+			return GetWordLeft() + GetWordRight();
 		}
 		
 		// remembers whether the cursor is on a link before the key is processed
 		private void ColorParseRightUp()
 		{
-			oldeditDone = false;
+			cursorWasOnLink = false;
 			if(!detectUrls)
 			{
 				return;
@@ -608,7 +605,7 @@ namespace StNotepad
 					if (wordRight.StartsWith(url))
 					{	
 						// found a url
-						oldeditDone = true;
+						cursorWasOnLink = true;
 						break;
 					}
 				}
@@ -616,7 +613,7 @@ namespace StNotepad
 			else if(wordRight.StartsWith(@"\\"))
 			{	
 				// found a local computer file
-				oldeditDone = true;
+				cursorWasOnLink = true;
 			}
 		}
 		
@@ -646,7 +643,7 @@ namespace StNotepad
 			if(detectUrls && !settingFont)
 			{
 				bool found = false;
-				bool spacesoo = false;
+				bool afterSpace = false;
 				
 				char spacecheck;
 
@@ -656,13 +653,13 @@ namespace StNotepad
 					spacecheck = this.Text[this.SelectionStart - 1];
 					if(spacecheck == ' ' || spacecheck == '\n')
 					{
-						spacesoo = true;
-						SelectionColor = tmpColor; // here we decide to clear text to default text color when pasting something which is not a link and is surrounded by links
-						ForeColor = tmpColor;
+						afterSpace = true;
+						SelectionColor = textColor; // here we decide to clear text to default text color when pasting something which is not a link and is surrounded by links
+						ForeColor = textColor;
             		}
 				}
 				string wordLeft;
-				if(!spacesoo)
+				if(!afterSpace)
 				{
 					wordLeft = GetWordLeft();
 					string wordRight = wordLeft + GetWordRight ();
@@ -678,11 +675,11 @@ namespace StNotepad
 					}
 					if(!found)
 					{
-						if(oldeditDone)
+						if(cursorWasOnLink)
 						{
 							ColorWord(false, this.SelectionStart - wordLeft.Length, wordRight.Length);
-                            SelectionColor = tmpColor;
-							ForeColor = tmpColor;
+                            SelectionColor = textColor;
+							ForeColor = textColor;
 						}
 					}
 				}
@@ -709,11 +706,11 @@ namespace StNotepad
 					}
 
 					if(!found)
-						if(oldeditDone)
+						if(cursorWasOnLink)
 						{
 							ColorWord(false, this.SelectionStart - wordLeft.Length - 1, wordLeft.Length);
-							SelectionColor = tmpColor;
-							ForeColor = tmpColor;
+							SelectionColor = textColor;
+							ForeColor = textColor;
 						}
 					
 					string wordRight = GetWordRight();
@@ -738,11 +735,11 @@ namespace StNotepad
 					
 					if(!found)
 					{
-						if(oldeditDone)
+						if(cursorWasOnLink)
 						{
 							ColorWord(false, this.SelectionStart, wordRight.Length);
-							SelectionColor = tmpColor;
-							ForeColor = tmpColor;
+							SelectionColor = textColor;
+							ForeColor = textColor;
 						}
 					}
 				}
@@ -757,7 +754,7 @@ namespace StNotepad
 		// this is a helper to convert colors to right format for casting
 		private static int ToColorRef(byte r, byte g, byte b)
 		{
-			return (int)r | (((int)g) << 8) | (((int)(b)) << 16);
+			return r | (g << 8) | (b << 16);
 		}
 
 		// this sets the whole text to be links (urls)
@@ -794,8 +791,7 @@ namespace StNotepad
 			}
 			else if(!Initialiazing)
 			{
-				int redosize = Text.Length;
-				ColorWord(false, 0, redosize );
+				ColorWord(false, 0, Text.Length);
 			}
 			Modified = oldModified;
 			updating = false;
@@ -871,7 +867,7 @@ namespace StNotepad
 				else
 				{
 					
-					newRange.Font.ForeColor = ToColorRef(tmpColor.R, tmpColor.G, tmpColor.B);
+					newRange.Font.ForeColor = ToColorRef(textColor.R, textColor.G, textColor.B);
 				}
 				txtDoc.Undo(tomResume);
 				txtDoc.Redo(tomResume);
