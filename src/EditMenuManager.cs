@@ -770,10 +770,8 @@ namespace StNotepad
 				case EditMenuOption.Redo:
 					if (target is StTextBox)
 						((StTextBox)target).Redo();
-					else if (target is RichTextBox) {
-                        RichTextBox target2 = (RichTextBox) target;
-                        target2.Redo();
-                    }
+					else if (target is RichTextBox)
+						((RichTextBox)target).Redo();
                     break;
 				case EditMenuOption.Cut:
 					if (target is StTextBox)
@@ -791,10 +789,7 @@ namespace StNotepad
                     break;
 				case EditMenuOption.Paste:
 					if (target is StTextBox)
-					{
-                        StTextBox st = target as StTextBox;
-						st.Paste();
-					}
+						((StTextBox)target).Paste();
 					else
 						target.Paste();
 					break;
