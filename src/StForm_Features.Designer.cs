@@ -9,7 +9,7 @@ namespace StNotepad {
 
         private ControlSet ctlOpacity;
         private ControlSet ctlCornerRadius;
-        private StGroupBox grpBoxOthers;
+        private StGroupBox gBoxBgStyle;
         internal StRadioButton rbBgHatchStyle;
         internal StRadioButton rbBgGradient;
         internal System.Windows.Forms.ComboBox cbBgHatchPattern;
@@ -33,7 +33,7 @@ namespace StNotepad {
         internal StRadioButton rbCtrlBHatchStyle;
         private StColorPicker cpInactiveColor;
         private StLabel lbInactiveColor;
-        private StLabel lbActiveColor2;
+        private StLabel lbFontColor;
         internal StColorPicker cpFontColor;
         internal StRadioButton rbBgNormalStyle;
         internal StRadioButton rbCtrlBNormalStyle;
@@ -79,7 +79,7 @@ namespace StNotepad {
             this.cpBorder = new StColorPicker();
             this.lbBorderColor = new StLabel();
             this.cpFontColor = new StColorPicker();
-            this.lbActiveColor2 = new StLabel();
+            this.lbFontColor = new StLabel();
             this.gBoxControlBoxStyle = new StGroupBox();
             this.rbCtrlBNormalStyle = new StRadioButton();
             this.cpInactiveColor = new StColorPicker();
@@ -94,7 +94,7 @@ namespace StNotepad {
             this.lbCtrlBoxColor = new StLabel();
             this.rbCtrlBGradient = new StRadioButton();
             this.rbCtrlBHatchStyle = new StRadioButton();
-            this.grpBoxOthers = new StGroupBox();
+            this.gBoxBgStyle = new StGroupBox();
             this.rbBgNormalStyle = new StRadioButton();
             this.cpBackgroundColor = new StColorPicker();
             this.lbBackgroundColor = new StLabel();
@@ -110,7 +110,7 @@ namespace StNotepad {
             this.ctlOpacity = new ControlSet();
             this.TPanel.SuspendLayout();
             this.gBoxControlBoxStyle.SuspendLayout();
-            this.grpBoxOthers.SuspendLayout();
+            this.gBoxBgStyle.SuspendLayout();
             this.SuspendLayout();
             // 
             // TPanel
@@ -127,9 +127,9 @@ namespace StNotepad {
             this.TPanel.Controls.Add(this.lbBorderColor);
             this.TPanel.Controls.Add(this.btnDefault);
             this.TPanel.Controls.Add(this.cpFontColor);
-            this.TPanel.Controls.Add(this.lbActiveColor2);
+            this.TPanel.Controls.Add(this.lbFontColor);
             this.TPanel.Controls.Add(this.gBoxControlBoxStyle);
-            this.TPanel.Controls.Add(this.grpBoxOthers);
+            this.TPanel.Controls.Add(this.gBoxBgStyle);
             this.TPanel.Controls.Add(this.ctlCornerRadius);
             this.TPanel.Controls.Add(this.ctlOpacity);
             this.TPanel.Size = new System.Drawing.Size(512, 440);
@@ -285,15 +285,15 @@ namespace StNotepad {
             this.cpFontColor.TabIndex = 12;
             this.cpFontColor.ColorChanged += new System.EventHandler(this.cpFontColor_ColorChanged);
             // 
-            // lbActiveColor2
+            // lbFontColor
             // 
-            this.lbActiveColor2.AutoSize = true;
-            this.lbActiveColor2.ForeColor = System.Drawing.Color.LightGray;
-            this.lbActiveColor2.Location = new System.Drawing.Point(21, 80);
-            this.lbActiveColor2.Name = "lbFontColor";
-            this.lbActiveColor2.Size = new System.Drawing.Size(69, 16);
-            this.lbActiveColor2.TabIndex = 5;
-            this.lbActiveColor2.Text = "Font Color";
+            this.lbFontColor.AutoSize = true;
+            this.lbFontColor.ForeColor = System.Drawing.Color.LightGray;
+            this.lbFontColor.Location = new System.Drawing.Point(21, 80);
+            this.lbFontColor.Name = "lbFontColor";
+            this.lbFontColor.Size = new System.Drawing.Size(69, 16);
+            this.lbFontColor.TabIndex = 5;
+            this.lbFontColor.Text = "Font Color";
             // 
             // gBoxControlBoxStyle
             // 
@@ -434,26 +434,26 @@ namespace StNotepad {
             this.rbCtrlBHatchStyle.Text = "Hatch";
             this.rbCtrlBHatchStyle.UseVisualStyleBackColor = true;
             // 
-            // grpBoxOthers
+            // gBoxBgStyle
             // 
-            this.grpBoxOthers.Controls.Add(this.rbBgNormalStyle);
-            this.grpBoxOthers.Controls.Add(this.cpBackgroundColor);
-            this.grpBoxOthers.Controls.Add(this.lbBackgroundColor);
-            this.grpBoxOthers.Controls.Add(this.cbBgGradientType);
-            this.grpBoxOthers.Controls.Add(this.lbBgGradientType);
-            this.grpBoxOthers.Controls.Add(this.cbBgHatchPattern);
-            this.grpBoxOthers.Controls.Add(this.cpBgColor);
-            this.grpBoxOthers.Controls.Add(this.lbBgHatchPattern);
-            this.grpBoxOthers.Controls.Add(this.lbBgColor);
-            this.grpBoxOthers.Controls.Add(this.rbBgGradient);
-            this.grpBoxOthers.Controls.Add(this.rbBgHatchStyle);
-            this.grpBoxOthers.ForeColor = System.Drawing.Color.LightGray;
-            this.grpBoxOthers.Location = new System.Drawing.Point(12, 207);
-            this.grpBoxOthers.Name = "gBoxBgStyle";
-            this.grpBoxOthers.Size = new System.Drawing.Size(236, 172);
-            this.grpBoxOthers.TabIndex = 3;
-            this.grpBoxOthers.TabStop = false;
-            this.grpBoxOthers.Text = "Background Style";
+            this.gBoxBgStyle.Controls.Add(this.rbBgNormalStyle);
+            this.gBoxBgStyle.Controls.Add(this.cpBackgroundColor);
+            this.gBoxBgStyle.Controls.Add(this.lbBackgroundColor);
+            this.gBoxBgStyle.Controls.Add(this.cbBgGradientType);
+            this.gBoxBgStyle.Controls.Add(this.lbBgGradientType);
+            this.gBoxBgStyle.Controls.Add(this.cbBgHatchPattern);
+            this.gBoxBgStyle.Controls.Add(this.cpBgColor);
+            this.gBoxBgStyle.Controls.Add(this.lbBgHatchPattern);
+            this.gBoxBgStyle.Controls.Add(this.lbBgColor);
+            this.gBoxBgStyle.Controls.Add(this.rbBgGradient);
+            this.gBoxBgStyle.Controls.Add(this.rbBgHatchStyle);
+            this.gBoxBgStyle.ForeColor = System.Drawing.Color.LightGray;
+            this.gBoxBgStyle.Location = new System.Drawing.Point(12, 207);
+            this.gBoxBgStyle.Name = "gBoxBgStyle";
+            this.gBoxBgStyle.Size = new System.Drawing.Size(236, 172);
+            this.gBoxBgStyle.TabIndex = 3;
+            this.gBoxBgStyle.TabStop = false;
+            this.gBoxBgStyle.Text = "Background Style";
             // 
             // rbBgNormalStyle
             // 
@@ -594,8 +594,8 @@ namespace StNotepad {
             this.TPanel.PerformLayout();
             this.gBoxControlBoxStyle.ResumeLayout(false);
             this.gBoxControlBoxStyle.PerformLayout();
-            this.grpBoxOthers.ResumeLayout(false);
-            this.grpBoxOthers.PerformLayout();
+            this.gBoxBgStyle.ResumeLayout(false);
+            this.gBoxBgStyle.PerformLayout();
             this.ResumeLayout(false);
 
         }

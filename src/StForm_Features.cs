@@ -12,15 +12,15 @@ namespace StNotepad {
     internal partial class StForm_Features : SemitransparentForm.StForm {
 
         StNotepadForm mainform;
-        private bool IsEnable;
+        private bool isLoading;
         internal int BackStyle, ControlStyle;
 
-        SettingsClass Default = new SettingsClass();
-        SettingsClass Classic = new SettingsClass();
-        SettingsClass Rounded1 = new SettingsClass();
-        SettingsClass Rounded2 = new SettingsClass();
-        SettingsClass Rounded3 = new SettingsClass();
-        SettingsClass Rounded4 = new SettingsClass();
+        SettingsClass classicTheme = new SettingsClass();
+        SettingsClass roundedGlass = new SettingsClass();
+        SettingsClass groundedGlass = new SettingsClass();
+        SettingsClass serpentineSkin = new SettingsClass();
+        SettingsClass whitishTheme = new SettingsClass();
+        SettingsClass multitouchGlass = new SettingsClass();
 
         public StForm_Features(SemitransparentForm.StForm owner) {
             mainform = (StNotepadForm)owner;
@@ -63,7 +63,7 @@ namespace StNotepad {
 
             Shown += new EventHandler(StForm_Features_Shown);
             Closing += new System.ComponentModel.CancelEventHandler(StForm_Features_Closing);
-            Var();
+            InitializeThemes();
             TopMost = mainform.TopMost;
         }
 
@@ -73,7 +73,7 @@ namespace StNotepad {
             }
         }
         private void StForm_Features_Load(object sender, EventArgs e) {
-            IsEnable = true;
+            isLoading = true;
             cpBackgroundColor.ColorChanged += new EventHandler(cpBackgroundColor_ColorChanged);
             cpActiveColor.ColorChanged += new EventHandler(cpActiveColor_ColorChanged);
             cpInactiveColor.ColorChanged += new EventHandler(cpInactiveColor_ColorChanged);
@@ -114,18 +114,18 @@ namespace StNotepad {
             #endregion
 
             #region ComboBox
-            Array values = Enum.GetValues(typeof(HatchStyle));
-            for (int n = 0; n < values.Length; n++) {
-                cbBgHatchPattern.Items.Add(values.GetValue(n));
-                cbCtrlBHatchPattern.Items.Add(values.GetValue(n));
+            Array hatchStyles = Enum.GetValues(typeof(HatchStyle));
+            for (int n = 0; n < hatchStyles.Length; n++) {
+                cbBgHatchPattern.Items.Add(hatchStyles.GetValue(n));
+                cbCtrlBHatchPattern.Items.Add(hatchStyles.GetValue(n));
             }
             cbBgHatchPattern.SelectedItem = mainform.hatchStyle;
             cbCtrlBHatchPattern.SelectedItem = mainform.cHatchStyle;
 
-            Array values2 = Enum.GetValues(typeof(LinearGradientMode));
-            for (int n = 0; n < values2.Length; n++) {
-                cbBgGradientType.Items.Add(values2.GetValue(n));
-                cbCtrlBGradientType.Items.Add(values2.GetValue(n));
+            Array gradientModes = Enum.GetValues(typeof(LinearGradientMode));
+            for (int n = 0; n < gradientModes.Length; n++) {
+                cbBgGradientType.Items.Add(gradientModes.GetValue(n));
+                cbCtrlBGradientType.Items.Add(gradientModes.GetValue(n));
             }
 
             cbBgGradientType.SelectedItem = mainform.linearGradientMode;
@@ -136,11 +136,11 @@ namespace StNotepad {
             cpBgColor.ColorChanged += new EventHandler(cpBgColor_ColorChanged);
             cpCtrlBoxColor.ColorChanged += new EventHandler(cpControlBackColor_ColorChanged);
 
-            rbBgNormalStyle.CheckedChanged += new EventHandler(DesignChanged);
-            rbBgHatchStyle.CheckedChanged += new EventHandler(DesignChanged);
+            rbBgNormalStyle.CheckedChanged += new EventHandler(BackgroundStyleChanged);
+            rbBgHatchStyle.CheckedChanged += new EventHandler(BackgroundStyleChanged);
 
-            rbCtrlBNormalStyle.CheckedChanged += new EventHandler(DesignChanged2);
-            rbCtrlBHatchStyle.CheckedChanged += new EventHandler(DesignChanged2);
+            rbCtrlBNormalStyle.CheckedChanged += new EventHandler(ControlBoxStyleChanged);
+            rbCtrlBHatchStyle.CheckedChanged += new EventHandler(ControlBoxStyleChanged);
 
             cbBgHatchPattern.SelectedIndexChanged += new EventHandler(BackgroundChanged);
             cbCtrlBHatchPattern.SelectedIndexChanged += new EventHandler(ControlBackgroundChanged);
@@ -148,9 +148,9 @@ namespace StNotepad {
             cbBgGradientType.SelectedIndexChanged += new EventHandler(BackgroundChanged);
             cbCtrlBGradientType.SelectedIndexChanged += new EventHandler(ControlBackgroundChanged);
 
-            DesignChanged(null, null);
-            DesignChanged2(null, null);
-            IsEnable = false;
+            BackgroundStyleChanged(null, null);
+            ControlBoxStyleChanged(null, null);
+            isLoading = false;
         }
         private void StForm_Features_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
             if (mainform.MainSettings != null) {
@@ -160,129 +160,129 @@ namespace StNotepad {
             }
             mainform.textnotepad.Focus();
         }
-        private void Var() {
-            Default.Theme = Themes.ClassicTheme;
-            Default.Opacity = 80 * 0.01;
-            Default.ControlBoxHeight = 28;
-            Default.MenuHeight = 23;
-            Default.CornerRadius = 0;
-            Default.FontColor = Color.White;
-            Default.UrlColor = Color.Aqua;
-            Default.BorderColor = Color.Gray;
-            Default.BackColor = Color.Black;
-            Default.ActiveColor = Color.FromArgb(60, 61, 62);
-            Default.InactiveColor = Color.Black;
-            Default.NewBackColor2 = Color.FromArgb(10, 11, 12);
-            Default.BackStyle = 0;
-            Default.BackHatchStyle = HatchStyle.Percent25;
-            Default.BackGradientMode = LinearGradientMode.BackwardDiagonal;
-            Default.NewControlColor2 = Color.FromArgb(10, 11, 12);
-            Default.ControlStyle = 0;
-            Default.ControlHatchStyle = HatchStyle.Percent25;
-            Default.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
+        private void InitializeThemes() {
+            classicTheme.Theme = Themes.ClassicTheme;
+            classicTheme.Opacity = 80 * 0.01;
+            classicTheme.ControlBoxHeight = 28;
+            classicTheme.MenuHeight = 23;
+            classicTheme.CornerRadius = 0;
+            classicTheme.FontColor = Color.White;
+            classicTheme.UrlColor = Color.Aqua;
+            classicTheme.BorderColor = Color.Gray;
+            classicTheme.BackColor = Color.Black;
+            classicTheme.ActiveColor = Color.FromArgb(60, 61, 62);
+            classicTheme.InactiveColor = Color.Black;
+            classicTheme.NewBackColor2 = Color.FromArgb(10, 11, 12);
+            classicTheme.BackStyle = 0;
+            classicTheme.BackHatchStyle = HatchStyle.Percent25;
+            classicTheme.BackGradientMode = LinearGradientMode.BackwardDiagonal;
+            classicTheme.NewControlColor2 = Color.FromArgb(10, 11, 12);
+            classicTheme.ControlStyle = 0;
+            classicTheme.ControlHatchStyle = HatchStyle.Percent25;
+            classicTheme.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
 
-            Classic.Theme = Themes.RoundedGlass;
-            Classic.Opacity = 0.7;
-            Classic.CornerRadius = 10;
-            Classic.ControlBoxHeight = 28;
-            Classic.MenuHeight = 23;
-            Classic.FontColor = Color.WhiteSmoke;
-            Classic.UrlColor = Color.Aqua;
-            Classic.BorderColor = Color.Transparent;
-            Classic.BackColor = Color.FromArgb(40, 39, 41);
-            Classic.ActiveColor = Classic.BackColor;
-            Classic.InactiveColor = Color.FromArgb(80, 81, 82);
-            Classic.NewBackColor2 = Color.FromArgb(10, 11, 12);
-            Classic.BackStyle = 0;
-            Classic.BackHatchStyle = HatchStyle.Percent25;
-            Classic.BackGradientMode = LinearGradientMode.BackwardDiagonal;
-            Classic.NewControlColor2 = Color.FromArgb(10, 11, 12);
-            Classic.ControlStyle = 0;
-            Classic.ControlHatchStyle = HatchStyle.Percent25;
-            Classic.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
+            roundedGlass.Theme = Themes.RoundedGlass;
+            roundedGlass.Opacity = 0.7;
+            roundedGlass.CornerRadius = 10;
+            roundedGlass.ControlBoxHeight = 28;
+            roundedGlass.MenuHeight = 23;
+            roundedGlass.FontColor = Color.WhiteSmoke;
+            roundedGlass.UrlColor = Color.Aqua;
+            roundedGlass.BorderColor = Color.Transparent;
+            roundedGlass.BackColor = Color.FromArgb(40, 39, 41);
+            roundedGlass.ActiveColor = roundedGlass.BackColor;
+            roundedGlass.InactiveColor = Color.FromArgb(80, 81, 82);
+            roundedGlass.NewBackColor2 = Color.FromArgb(10, 11, 12);
+            roundedGlass.BackStyle = 0;
+            roundedGlass.BackHatchStyle = HatchStyle.Percent25;
+            roundedGlass.BackGradientMode = LinearGradientMode.BackwardDiagonal;
+            roundedGlass.NewControlColor2 = Color.FromArgb(10, 11, 12);
+            roundedGlass.ControlStyle = 0;
+            roundedGlass.ControlHatchStyle = HatchStyle.Percent25;
+            roundedGlass.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
 
-            Rounded1.Theme = Themes.GroundedGlass;
-            Rounded1.Opacity = 80 * 0.01;
-            Rounded1.CornerRadius = 10;
-            Rounded1.ControlBoxHeight = 28;
-            Rounded1.MenuHeight = 23;
-            Rounded1.FontColor = Color.WhiteSmoke;
-            Rounded1.UrlColor = Color.Aqua;
-            Rounded1.BorderColor = Color.Transparent;
-            Rounded1.BackColor = Color.FromArgb(40, 39, 41);
-            Rounded1.ActiveColor = Classic.BackColor;
-            Rounded1.InactiveColor = Color.FromArgb(80, 81, 82);
-            Rounded1.NewBackColor2 = Color.FromArgb(10, 11, 12);
-            Rounded1.BackStyle = 2;
-            Rounded1.BackHatchStyle = HatchStyle.LargeConfetti;
-            Rounded1.BackGradientMode = LinearGradientMode.BackwardDiagonal;
-            Rounded1.NewControlColor2 = Color.FromArgb(10, 11, 12);
-            Rounded1.ControlStyle = 2;
-            Rounded1.ControlHatchStyle = HatchStyle.LargeConfetti;
-            Rounded1.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
+            groundedGlass.Theme = Themes.GroundedGlass;
+            groundedGlass.Opacity = 80 * 0.01;
+            groundedGlass.CornerRadius = 10;
+            groundedGlass.ControlBoxHeight = 28;
+            groundedGlass.MenuHeight = 23;
+            groundedGlass.FontColor = Color.WhiteSmoke;
+            groundedGlass.UrlColor = Color.Aqua;
+            groundedGlass.BorderColor = Color.Transparent;
+            groundedGlass.BackColor = Color.FromArgb(40, 39, 41);
+            groundedGlass.ActiveColor = roundedGlass.BackColor;
+            groundedGlass.InactiveColor = Color.FromArgb(80, 81, 82);
+            groundedGlass.NewBackColor2 = Color.FromArgb(10, 11, 12);
+            groundedGlass.BackStyle = 2;
+            groundedGlass.BackHatchStyle = HatchStyle.LargeConfetti;
+            groundedGlass.BackGradientMode = LinearGradientMode.BackwardDiagonal;
+            groundedGlass.NewControlColor2 = Color.FromArgb(10, 11, 12);
+            groundedGlass.ControlStyle = 2;
+            groundedGlass.ControlHatchStyle = HatchStyle.LargeConfetti;
+            groundedGlass.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
 
-            Rounded2.Theme = Themes.SerpentineSkin;
-            Rounded2.Opacity = 80 * 0.01;
-            Rounded2.CornerRadius = 10;
-            Rounded2.ControlBoxHeight = 28;
-            Rounded2.MenuHeight = 23;
-            Rounded2.FontColor = Color.WhiteSmoke;
-            Rounded2.UrlColor = Color.Aqua;
-            Rounded2.BorderColor = Color.Transparent;
-            Rounded2.BackColor = Color.FromArgb(40, 39, 41);
-            Rounded2.ActiveColor = Rounded2.BackColor;
-            Rounded2.InactiveColor = Color.FromArgb(80, 81, 82);
-            Rounded2.NewBackColor2 = Color.FromArgb(10, 11, 12);
-            Rounded2.BackStyle = 2;
-            Rounded2.BackHatchStyle = HatchStyle.Shingle;
-            Rounded2.BackGradientMode = LinearGradientMode.BackwardDiagonal;
-            Rounded2.NewControlColor2 = Color.FromArgb(10, 11, 12);
-            Rounded2.ControlStyle = 2;
-            Rounded2.ControlHatchStyle = HatchStyle.Shingle;
-            Rounded2.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
+            serpentineSkin.Theme = Themes.SerpentineSkin;
+            serpentineSkin.Opacity = 80 * 0.01;
+            serpentineSkin.CornerRadius = 10;
+            serpentineSkin.ControlBoxHeight = 28;
+            serpentineSkin.MenuHeight = 23;
+            serpentineSkin.FontColor = Color.WhiteSmoke;
+            serpentineSkin.UrlColor = Color.Aqua;
+            serpentineSkin.BorderColor = Color.Transparent;
+            serpentineSkin.BackColor = Color.FromArgb(40, 39, 41);
+            serpentineSkin.ActiveColor = serpentineSkin.BackColor;
+            serpentineSkin.InactiveColor = Color.FromArgb(80, 81, 82);
+            serpentineSkin.NewBackColor2 = Color.FromArgb(10, 11, 12);
+            serpentineSkin.BackStyle = 2;
+            serpentineSkin.BackHatchStyle = HatchStyle.Shingle;
+            serpentineSkin.BackGradientMode = LinearGradientMode.BackwardDiagonal;
+            serpentineSkin.NewControlColor2 = Color.FromArgb(10, 11, 12);
+            serpentineSkin.ControlStyle = 2;
+            serpentineSkin.ControlHatchStyle = HatchStyle.Shingle;
+            serpentineSkin.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
 
-            Rounded3.Theme = Themes.WhitishTheme;
-            Rounded3.Opacity = 80 * 0.01;
-            Rounded3.CornerRadius = 10;
-            Rounded3.ControlBoxHeight = 28;
-            Rounded3.MenuHeight = 23;
-            Rounded3.FontColor = Color.Black;
-            Rounded3.UrlColor = Color.MediumBlue;
-            Rounded3.BorderColor = Color.Transparent;
-            Rounded3.BackColor = Color.DarkGray;
-            Rounded3.ActiveColor = Color.White;
-            Rounded3.InactiveColor = Color.Silver;
-            Rounded3.NewBackColor2 = Color.FromArgb(10, 11, 12);
-            Rounded3.BackStyle = 0;
-            Rounded3.BackHatchStyle = HatchStyle.Percent25;
-            Rounded3.BackGradientMode = LinearGradientMode.BackwardDiagonal;
-            Rounded3.NewControlColor2 = Color.FromArgb(10, 11, 12);
-            Rounded3.ControlStyle = 0;
-            Rounded3.ControlHatchStyle = HatchStyle.Percent25;
-            Rounded3.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
+            whitishTheme.Theme = Themes.WhitishTheme;
+            whitishTheme.Opacity = 80 * 0.01;
+            whitishTheme.CornerRadius = 10;
+            whitishTheme.ControlBoxHeight = 28;
+            whitishTheme.MenuHeight = 23;
+            whitishTheme.FontColor = Color.Black;
+            whitishTheme.UrlColor = Color.MediumBlue;
+            whitishTheme.BorderColor = Color.Transparent;
+            whitishTheme.BackColor = Color.DarkGray;
+            whitishTheme.ActiveColor = Color.White;
+            whitishTheme.InactiveColor = Color.Silver;
+            whitishTheme.NewBackColor2 = Color.FromArgb(10, 11, 12);
+            whitishTheme.BackStyle = 0;
+            whitishTheme.BackHatchStyle = HatchStyle.Percent25;
+            whitishTheme.BackGradientMode = LinearGradientMode.BackwardDiagonal;
+            whitishTheme.NewControlColor2 = Color.FromArgb(10, 11, 12);
+            whitishTheme.ControlStyle = 0;
+            whitishTheme.ControlHatchStyle = HatchStyle.Percent25;
+            whitishTheme.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
 
-            Rounded4.Theme = Themes.MultitouchGlass;
-            Rounded4.Opacity = 0.7;
-            Rounded4.CornerRadius = 10;
-            Rounded4.ControlBoxHeight = 40;
-            Rounded4.MenuHeight = 35;
-            Rounded4.FontColor = Color.WhiteSmoke;
-            Rounded4.BorderColor = Color.Transparent;
-            Rounded4.BackColor = Color.FromArgb(40, 39, 41);
-            Rounded4.ActiveColor = Classic.BackColor;
-            Rounded4.InactiveColor = Color.FromArgb(80, 81, 82);
-            Rounded4.NewBackColor2 = Color.FromArgb(10, 11, 12);
-            Rounded4.BackStyle = 0;
-            Rounded4.BackHatchStyle = HatchStyle.Percent25;
-            Rounded4.BackGradientMode = LinearGradientMode.BackwardDiagonal;
-            Rounded4.NewControlColor2 = Color.FromArgb(10, 11, 12);
-            Rounded4.ControlStyle = 0;
-            Rounded4.ControlHatchStyle = HatchStyle.Percent25;
-            Rounded4.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
+            multitouchGlass.Theme = Themes.MultitouchGlass;
+            multitouchGlass.Opacity = 0.7;
+            multitouchGlass.CornerRadius = 10;
+            multitouchGlass.ControlBoxHeight = 40;
+            multitouchGlass.MenuHeight = 35;
+            multitouchGlass.FontColor = Color.WhiteSmoke;
+            multitouchGlass.BorderColor = Color.Transparent;
+            multitouchGlass.BackColor = Color.FromArgb(40, 39, 41);
+            multitouchGlass.ActiveColor = roundedGlass.BackColor;
+            multitouchGlass.InactiveColor = Color.FromArgb(80, 81, 82);
+            multitouchGlass.NewBackColor2 = Color.FromArgb(10, 11, 12);
+            multitouchGlass.BackStyle = 0;
+            multitouchGlass.BackHatchStyle = HatchStyle.Percent25;
+            multitouchGlass.BackGradientMode = LinearGradientMode.BackwardDiagonal;
+            multitouchGlass.NewControlColor2 = Color.FromArgb(10, 11, 12);
+            multitouchGlass.ControlStyle = 0;
+            multitouchGlass.ControlHatchStyle = HatchStyle.Percent25;
+            multitouchGlass.ControlGradientMode = LinearGradientMode.BackwardDiagonal;
         }
         private void Set(SettingsClass Values) {
 
-            IsEnable = true;
+            isLoading = true;
             try {
                 #region
                 if (Values.BackStyle == 0)
@@ -319,7 +319,7 @@ namespace StNotepad {
                 cbBgGradientType.SelectedItem = Values.BackGradientMode;
                 cpCtrlBoxColor.Color = Values.NewControlColor2;
             } finally {
-                IsEnable = false;
+                isLoading = false;
             }
 
         }
@@ -327,22 +327,22 @@ namespace StNotepad {
             try {
                 if (cbTheme.SelectedIndex == Convert.ToInt32(Themes.ClassicTheme)) {
                     TPanel.Enabled = false;
-                    Set(Default);
+                    Set(classicTheme);
                 } else if (cbTheme.SelectedIndex == Convert.ToInt32(Themes.RoundedGlass)) {
                     TPanel.Enabled = false;
-                    Set(Classic);
+                    Set(roundedGlass);
                 } else if (cbTheme.SelectedIndex == Convert.ToInt32(Themes.GroundedGlass)) {
                     TPanel.Enabled = false;
-                    Set(Rounded1);
+                    Set(groundedGlass);
                 } else if (cbTheme.SelectedIndex == Convert.ToInt32(Themes.SerpentineSkin)) {
                     TPanel.Enabled = false;
-                    Set(Rounded2);
+                    Set(serpentineSkin);
                 } else if (cbTheme.SelectedIndex == Convert.ToInt32(Themes.WhitishTheme)) {
                     TPanel.Enabled = false;
-                    Set(Rounded3);
+                    Set(whitishTheme);
                 } else if (cbTheme.SelectedIndex == Convert.ToInt32(Themes.MultitouchGlass)) {
                     TPanel.Enabled = false;
-                    Set(Rounded4);
+                    Set(multitouchGlass);
                 }
                 mainform.MainTheme = (Themes)cbTheme.SelectedIndex;
             } finally {
@@ -367,7 +367,7 @@ namespace StNotepad {
             }
         }
         private void BackgroundChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             if (rbBgNormalStyle.Checked) {
                 SetBackGroundBrush();
@@ -382,7 +382,7 @@ namespace StNotepad {
             Refresh();
         }
         private void ControlBackgroundChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             if (rbCtrlBNormalStyle.Checked) {
                 SetControlBoxBrush();
@@ -398,7 +398,7 @@ namespace StNotepad {
         }
         private void cpBackgroundColor_ColorChanged(object sender, EventArgs e) {
             if (cpBackgroundColor.Color != Color.Transparent) {
-                if (!IsEnable)
+                if (!isLoading)
                     cbTheme.SelectedIndex = 0;
                 BackgroundColor = cpBackgroundColor.Color;
                 Refresh();
@@ -411,7 +411,7 @@ namespace StNotepad {
         }
         private void cpActiveColor_ColorChanged(object sender, EventArgs e) {
             if (cpActiveColor.Color != Color.Transparent) {
-                if (!IsEnable)
+                if (!isLoading)
                     cbTheme.SelectedIndex = 0;
                 ActiveFormColor = cpActiveColor.Color;
                 mainform.SetActiveColor(ActiveFormColor);
@@ -423,7 +423,7 @@ namespace StNotepad {
         }
         private void cpInactiveColor_ColorChanged(object sender, EventArgs e) {
             if (cpInactiveColor.Color != Color.Transparent) {
-                if (!IsEnable)
+                if (!isLoading)
                     cbTheme.SelectedIndex = 0;
                 InactiveFormColor = cpInactiveColor.Color;
                 mainform.SetInactiveColor(InactiveFormColor);
@@ -434,31 +434,31 @@ namespace StNotepad {
             }
         }
         private void ctlOpacity_ValueChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             Opacity = ctlOpacity.trackBar.Value / 100d;
             mainform.SetOpacity(Opacity);
         }
         private void ctlCornerRadius_ValueChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             SetCornerRadius(ctlCornerRadius.trackBar.Value);
             mainform.SetCornerRadius(CornerRadius);
         }
 
         private void CtlMenuHeight_ValueChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             mainform.SetMenuHeight(CtlMenuHeight.trackBar.Value);
         }
 
         private void CtlControlBoxHeight_ValueChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             SetControlBoxHeight(CtlControlBoxHeight.trackBar.Value);
             mainform.SetControlboxHeight(ControlBoxHeight);
         }
-        private void DesignChanged(object sender, EventArgs e) {
+        private void BackgroundStyleChanged(object sender, EventArgs e) {
             if (rbBgNormalStyle.Checked) {
                 cbBgGradientType.Enabled = false;
                 cbBgHatchPattern.Enabled = false;
@@ -482,7 +482,7 @@ namespace StNotepad {
             }
             BackgroundChanged(sender, e);
         }
-        private void DesignChanged2(object sender, EventArgs e) {
+        private void ControlBoxStyleChanged(object sender, EventArgs e) {
             if (rbCtrlBNormalStyle.Checked) {
                 cbCtrlBGradientType.Enabled = false;
                 cbCtrlBHatchPattern.Enabled = false;
@@ -508,13 +508,13 @@ namespace StNotepad {
         }
 
         private void cpFontColor_ColorChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             SetFontColor(cpFontColor.Color);
             mainform.SetFontColor(cpFontColor.Color);
         }
         private void cpBorder_ColorChanged(object sender, EventArgs e) {
-            if (!IsEnable)
+            if (!isLoading)
                 cbTheme.SelectedIndex = 0;
             mainform.SetBorderColor(cpBorder.Color);
             BorderColor = cpBorder.Color;
@@ -539,14 +539,14 @@ namespace StNotepad {
                     ctl.ForeColor = value;
                 } else if (ctl is StGroupBox || ctl is ControlSet) {
                     ctl.ForeColor = value;
-                    foreach (Control ctl2 in ctl.Controls)
-                        if (ctl2 is StLabel || ctl2 is StCheckBox || ctl2 is StRadioButton) {
-                            ctl2.ForeColor = value;
+                    foreach (Control child in ctl.Controls)
+                        if (child is StLabel || child is StCheckBox || child is StRadioButton) {
+                            child.ForeColor = value;
                         }
                 }
             }
         }
-        private void SetRadios() {
+        private void SetBackgroundRadios() {
             if (BackStyle == 0)
                 rbBgNormalStyle.Checked = true;
             else if (BackStyle == 1)
@@ -554,7 +554,7 @@ namespace StNotepad {
             else if (BackStyle == 2)
                 rbBgHatchStyle.Checked = true;
         }
-        private void SetRadios2() {
+        private void SetControlBoxRadios() {
             if (ControlStyle == 0)
                 rbCtrlBNormalStyle.Checked = true;
             else if (ControlStyle == 1)
