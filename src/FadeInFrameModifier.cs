@@ -24,7 +24,7 @@ namespace StNotepad
 			if (originalOption != null && originalOption.HasBitmap)
 			{
 				// Modifies the opacity
-				byte newOpacity = (byte) (255d * (float) Math.Sqrt((float) frameIndex / (float) frameCount));
+				byte newOpacity = (byte) (255d * (float) Math.Sqrt((float) frameIndex / frameCount));
 
 				// Creates a copy of the source bitmap
 				Bitmap modified = new Bitmap(originalOption.OptionBitmap);

@@ -80,7 +80,7 @@ namespace StNotepad
 			this.CloseButton.CornerRadius = 0;
 			this.CloseButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.CloseButton.HighlightColor = System.Drawing.Color.Transparent;
-			this.CloseButton.Image = ((System.Drawing.Bitmap)(StNotepad.Properties.Resources.close));
+			this.CloseButton.Image = StNotepad.Properties.Resources.close;
 			this.CloseButton.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.CloseButton.ImageSize = new System.Drawing.Size(10, 10);
 			this.CloseButton.Location = new System.Drawing.Point(0, 3);

@@ -20,11 +20,11 @@ namespace StNotepad
 	public class MenuOptionCollection : CollectionBase
 	{
 		// Private constructor
-		private MenuOptionCollection(MenuOptionCollection getVisibles)
+		private MenuOptionCollection(MenuOptionCollection source)
 		{
 			// The same MenuOption objects are shared with the source collection, so a change to an
 			// option shows in both.
-			foreach(MenuOption mo in getVisibles)
+			foreach(MenuOption mo in source)
 				if (mo.Visible)
 					this.InnerList.Add(mo);
 		}

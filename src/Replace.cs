@@ -110,7 +110,7 @@ namespace StNotepad
             this.SuspendLayout();
 
             // 
-            // pnlMain
+            // TPanel
             // 
             this.TPanel.AutoScroll = false;
             this.TPanel.BackColor = Color.FromArgb(61, 62, 63);
@@ -126,7 +126,7 @@ namespace StNotepad
             this.TPanel.Size = new Size(380, 153);
 
             // 
-            // btnClose
+            // CloseButton
             // 
             this.CloseButton.BaseColor = Color.Black;
             this.CloseButton.ButtonText = string.Empty;
@@ -141,21 +141,21 @@ namespace StNotepad
             this.CloseButton.TextAlign = ContentAlignment.MiddleRight;
 
             // 
-            // btnMaximize
+            // MaximizeButton
             // 
             this.MaximizeButton.CornerRadius = 0;
             this.MaximizeButton.Location = new Point(-25, 3);
             this.MaximizeButton.Size = new Size(22, 22);
 
             // 
-            // btnMinimize
+            // MinimizeButton
             // 
             this.MinimizeButton.CornerRadius = 0;
             this.MinimizeButton.Location = new Point(-25, 3);
             this.MinimizeButton.Size = new Size(22, 22);
 
             // 
-            // btnHelp
+            // HelpStButton
             // 
             this.HelpStButton.CornerRadius = 0;
             this.HelpStButton.Location = new Point(-25, 3);
@@ -366,8 +366,7 @@ namespace StNotepad
 
                     if (this.findPosition > -1)
                     {
-                        int length = text.Length;
-                        this.textBox.Select(this.findPosition, length);
+                        this.textBox.Select(this.findPosition, text.Length);
                         this.textBox.ScrollToCaret();
                         this.textBox.HideSelection = false;
                         return this.textBox.SelectedText;
@@ -456,13 +455,13 @@ namespace StNotepad
         {
             char[] array = s.ToCharArray();
             int i = 0;
-            int num = array.Length - 1;
-            while (i < num)
+            int j = array.Length - 1;
+            while (i < j)
             {
-                array[num] = s[i];
-                array[i] = s[num];
+                array[j] = s[i];
+                array[i] = s[j];
                 i++;
-                num--;
+                j--;
             }
 
             return new string(array);
