@@ -1442,7 +1442,7 @@ namespace StNotepad
             resultOfDialogYNC = MessageBox.Show(filesavedInfo + "\n" + "\n" + "\n" + " This file has been modified outside this editor, do you want to reload it?", "StNotepad", MessageBoxButtons.YesNo);
             if (resultOfDialogYNC == DialogResult.Yes)
             {
-                threadFileChange = new Thread(new ThreadStart(ExecuteHandFilesChange));
+                threadFileChange = new Thread(new ThreadStart(ExecuteHandleFilesChange));
                 threadFileChange.Start();
             }
         }
@@ -1450,7 +1450,7 @@ namespace StNotepad
         private delegate void textnotepadInvoke();
 
         //Executable Method
-        private void ExecuteHandFilesChange()
+        private void ExecuteHandleFilesChange()
         {
             if (textnotepad.InvokeRequired)
             {
