@@ -1312,7 +1312,6 @@ namespace StNotepad
                         SourceFile.Write(str);
 
                         SourceFile.Flush();
-                        Outputfile.Close();
                     }
                     textnotepad.Modified = false;
 
@@ -1508,8 +1507,6 @@ namespace StNotepad
                         string str = textnotepad.Text.Replace("\n", System.Environment.NewLine);
                         SourceFile.Write(str);
                         SourceFile.Flush();
-
-                        Outputfile.Close();
                     }
                     textnotepad.Modified = false;
                     FileUpdated = false;
