@@ -3,7 +3,10 @@
  * RichTextBox itself: Range(start, end).Font.ForeColor recolours that text, and as RichEdit does,
  * a ForeColor given to the control between Freeze and Unfreeze recolours all of its text (Mono's
  * RichTextBox only makes it the default for new text). The recolouring selects the text and puts
- * the selection back without raising SelectionChanged, since the real model leaves it alone.
+ * the selection back without raising SelectionChanged, and gives the caret back the format that
+ * typed text takes while that format still ends at the caret (Mono's Select takes it from the text
+ * before the caret, at a line's end from the text before that), since the real model leaves both
+ * alone.
  * Undo/Redo(tomSuspend) .. (tomResume) ask that the recolouring stay out of the undo history;
  * Mono records no formatting there, so they have nothing to do.
  */
@@ -19,6 +22,10 @@ namespace StNotepad
     {
         private static readonly PropertyInfo eventsProperty = typeof(Component).GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic);
         private static readonly object selectionChangedKey = typeof(RichTextBox).GetField("SelectionChangedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        private static readonly FieldInfo documentField = typeof(TextBoxBase).GetField("document", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly PropertyInfo caretTagProperty = documentField.FieldType.GetProperty("CaretTag", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly PropertyInfo caretPositionProperty = documentField.FieldType.GetProperty("CaretPosition", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly PropertyInfo tagEndProperty = caretTagProperty.PropertyType.GetProperty("End");
 
         private readonly RichTextBox box;
         private int freezeCount;
@@ -59,11 +66,14 @@ namespace StNotepad
             Delegate selectionChanged = events[selectionChangedKey];
             events.RemoveHandler(selectionChangedKey, selectionChanged);
             int selectionStart = box.SelectionStart, selectionLength = box.SelectionLength;
+            object document = documentField.GetValue(box), caretTag = caretTagProperty.GetValue(document, null);
             try
             {
                 box.Select(start, end - start);
                 box.SelectionColor = color;
                 box.Select(selectionStart, selectionLength);
+                if ((int)tagEndProperty.GetValue(caretTag, null) - 1 == (int)caretPositionProperty.GetValue(document, null))
+                    caretTagProperty.SetValue(document, caretTag, null);
             }
             finally
             {

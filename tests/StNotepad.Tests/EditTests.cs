@@ -135,6 +135,13 @@ namespace StNotepad.Tests
             box.SelectedText = " ftp://files.org";
             Assert.Equal(box.UrlColor.ToArgb(), ColorAt(box, box.TextLength - 2).ToArgb());
 
+            // typed key by key: the word after the blank that ends a link has the font colour
+            box.Select(box.TextLength, 0);
+            foreach (char key in " http://typed.org next")
+                Notepad.Call(box, "WndProc", Message.Create(box.Handle, 0x0102, (System.IntPtr)key, System.IntPtr.Zero));
+            Assert.Equal(box.UrlColor.ToArgb(), ColorAt(box, box.TextLength - 6).ToArgb());
+            Assert.Equal(form.MainFontColor.ToArgb(), ColorAt(box, box.TextLength - 1).ToArgb());
+
             form.menuItemDetectUrl.Checked = false;
             Assert.Equal(form.MainFontColor.ToArgb(), ColorAt(box, 8).ToArgb());
             Notepad.Quit(form);
