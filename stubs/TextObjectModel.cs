@@ -6,7 +6,10 @@
  * the selection back without raising SelectionChanged, and gives the caret back the format that
  * typed text takes while that format still ends at the caret (Mono's Select takes it from the text
  * before the caret, at a line's end from the text before that), since the real model leaves both
- * alone.
+ * alone. Text on one row that has the colour already is not formatted again: in wrapped lines,
+ * Mono's formatting rewraps the rows, which puts the caret on the format before it and leaves
+ * empty pieces of the colour behind that typed text takes once all text is deleted. (Mono's
+ * SelectionColor reads a range over several rows wrongly, so such a range is always recoloured.)
  * Undo/Redo(tomSuspend) .. (tomResume) ask that the recolouring stay out of the undo history;
  * Mono records no formatting there, so they have nothing to do.
  */
@@ -70,7 +73,8 @@ namespace StNotepad
             try
             {
                 box.Select(start, end - start);
-                box.SelectionColor = color;
+                if (box.GetLineFromCharIndex(start) != box.GetLineFromCharIndex(end) || box.SelectionColor.ToArgb() != color.ToArgb())
+                    box.SelectionColor = color;
                 box.Select(selectionStart, selectionLength);
                 if ((int)tagEndProperty.GetValue(caretTag, null) - 1 == (int)caretPositionProperty.GetValue(document, null))
                     caretTagProperty.SetValue(document, caretTag, null);

@@ -135,16 +135,31 @@ namespace StNotepad.Tests
             box.SelectedText = " ftp://files.org";
             Assert.Equal(box.UrlColor.ToArgb(), ColorAt(box, box.TextLength - 2).ToArgb());
 
-            // typed key by key: the word after the blank that ends a link has the font colour
+            // typed key by key, the link beginning a wrapped row after a wrapped line: the word after
+            // the blank that ends a link has the font colour, and so has text typed after all text
+            // is deleted
+            form.Size = new Size(400, 300);
+            box.WordWrap = true;
+            box.Font = new Font("DejaVu Sans Mono", 10);
             box.Select(box.TextLength, 0);
-            foreach (char key in " http://typed.org next")
-                Notepad.Call(box, "WndProc", Message.Create(box.Handle, 0x0102, (System.IntPtr)key, System.IntPtr.Zero));
+            Type(box, " and more words here\rone two three four five six seven eight http://typed.org next");
+            Assert.Equal(box.GetLineFromCharIndex(box.TextLength - 22) + 1, box.GetLineFromCharIndex(box.TextLength - 21));
             Assert.Equal(box.UrlColor.ToArgb(), ColorAt(box, box.TextLength - 6).ToArgb());
             Assert.Equal(form.MainFontColor.ToArgb(), ColorAt(box, box.TextLength - 1).ToArgb());
+            box.SelectAll();
+            Type(box, "\babc http://example.org");
+            Assert.Equal(form.MainFontColor.ToArgb(), ColorAt(box, 1).ToArgb());
 
             form.menuItemDetectUrl.Checked = false;
             Assert.Equal(form.MainFontColor.ToArgb(), ColorAt(box, 8).ToArgb());
             Notepad.Quit(form);
+        }
+
+        // types the keys as Mono's RichTextBox gets them (WM_CHAR; '\b' is Backspace)
+        private static void Type(RichTextBox box, string keys)
+        {
+            foreach (char key in keys)
+                Notepad.Call(box, "WndProc", Message.Create(box.Handle, 0x0102, (System.IntPtr)key, System.IntPtr.Zero));
         }
 
         private static Color ColorAt(RichTextBox box, int index)
